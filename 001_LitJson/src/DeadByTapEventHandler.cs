@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class DeadByTapEventHandler : MonoBehaviour {
+
+	private UIEventTrigger trigger;
+
+	void Awake() {
+		// Without a "Container" child, trigger stays null and TapEventInitialize does nothing.
+		if( transform.Find("Container") != null ){
+        var trigger_obj = transform.Find("Container").gameObject;
+        trigger         = trigger_obj.GetComponent<UIEventTrigger> ();
+        }
+	}
+
+	void Start() {
+		TapEventInitialize();
+	}
+
+	void TapEventInitialize() {
+		if(trigger == null){
+			Debug.Log("triggerなし");
+			return;
+		}
+		//鐔練り隠し畑にタップイベントを追加
+	    EventDelegate.Add (trigger.onClick, () => {
+			BaseGameOverSuddenManager<DeadByTapSecretAreaManager>.Instance.TryDead();
+	    }, false);
+	}
+}

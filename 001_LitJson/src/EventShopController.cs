@@ -1,0 +1,47 @@
+using UnityEngine;
+
+public class EventShopController : BasePowerUpSceneController {
+	public PowerUpSceneManager menuScene;
+	public GameObject itemTemplate;
+	public GameObject scrollView;
+	public GameObject grid;
+	
+	//++++++++++++++++++++
+	// method
+	//++++++++++++++++++++
+	
+	public void DrawPage(){
+		DrawCurrentDP();
+		ListSetUp ();
+		scrollViewToTop = scrollView.GetComponent<UIScrollView> ();
+	}
+	
+	// リストを空に
+	private void ClearList(){
+		// Destroy is deferred to the end of the frame, so the old rows are still children while
+		// the new ones are added below.
+		foreach (Transform child in grid.transform) {
+			GameObject.Destroy (child.gameObject);
+		}
+	}
+	
+	// リストを作る
+	private void ListSetUp() {
+		ClearList ();
+		foreach (EventList item in PersonalData.commonResources.eventList) {
+			GameObject g = Instantiate(itemTemplate) as GameObject;
+			CreateListItem(g, item);
+			// Reparenting keeps the world scale, which changes localScale, so the scale is reset
+			// to one after parenting.
+			g.transform.parent = grid.transform;
+			g.transform.localScale = Vector3.one;
+			// UIGrid lays out its children on a later update once this flag is set.
+			grid.GetComponent<UIGrid>().repositionNow = true;
+		}
+	}
+	
+	private void CreateListItem(GameObject g, EventList e) {
+		g.GetComponent<EventShopListItem>().Initialize(e);
+	}
+	
+}
