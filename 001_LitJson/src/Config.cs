@@ -62,7 +62,7 @@ public class Config {
 	private static string screenShotFileName = "junshoku_screenshot";
 	public static string captureImagefilePath {
 		get {
-			return Rendareltion.temporaryCachePath + "/" + screenShotFileName + ".png";
+			return Application.temporaryCachePath + "/" + screenShotFileName + ".png";
 		}
 	}
 

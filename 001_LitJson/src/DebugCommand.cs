@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 
 public class DebugCommand {
 
@@ -62,7 +63,7 @@ public class DebugCommand {
 		        ShowSaveData(value);
 		        break;
 
-			case "CountUpRendareltionStart":
+			case "CountUpApplicationStart":
 				CountUpRendareltionStart(value);
 				break;
 
@@ -94,7 +95,7 @@ public class DebugCommand {
 		
 		// The game quits right after the renewed data is set, so nothing from the old state keeps
 		// running.
-		Rendareltion.Quit();
+		Application.Quit();
 	}
 	static void AllPowerUp(string value) {
 		Debug.Log("AllPowerUp");
@@ -183,7 +184,7 @@ public class DebugCommand {
 
 	static void ShowPaymentResumeReceipt(string value) {
 		var prefSys = new PrefSys();
-		var receipt = prefSys.getstring(prefSys.coinReceipt);
+		var receipt = prefSys.getstring(prefSys.coinReceipt, string.Empty);
 		Debug.Log("未検証レシート:" + receipt);
 		Utils.ShowSubmitDialog("未検証レシート", (receipt != string.Empty) ? receipt : "なし");
 	}
@@ -202,7 +203,7 @@ public class DebugCommand {
 		// int.Parse runs again on every pass; a value of 0 or below adds nothing.
 		for (int i = 0; i < int.Parse(value); i++)
 		{
-			BaseGameOverSuddenManager<DeadByRendareltionStartManager>.Instance.SetTryDead();
+			BaseGameOverSuddenManager<DeadByApplicationStartManager>.Instance.SetTryDead();
 		}
 	}
 

@@ -246,7 +246,6 @@ public class NetworkManager : SingletonDontDestroyOnLoadMonoBehaviour<NetworkMan
 	public void SendMessageSNS (ScreenShotState.ScreenShotType type, string filePath)
 	{
 		SocialConnector.Share (ScreenShotState.CreateText (type), null, filePath);
-		SocialConnector.Share (ScreenShotState.CreateText (type), null, filePath);
 	}
 
 	

@@ -131,9 +131,9 @@ public class RequestController : MonoBehaviour {
             var code = (Api.FailedCode)int.Parse(apiResult["failed"].ToString());
 			switch(code)
             {
-                // Only FailedCode.None counts as success; every other value is stored as
+                // Only FailedCode.Success counts as success; every other value is stored as
                 // apiFailedCode and errorCode.
-                case Api.FailedCode.None:
+                case Api.FailedCode.Success:
                     this.error = false;
                     break;
 

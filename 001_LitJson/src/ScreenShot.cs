@@ -102,5 +102,6 @@ public class ScreenShot : SingletonMonoBehaviour<ScreenShot> {
         // 開く
         SingletonMonoBehaviour<ModalManager>.Instance.OpenModal ("ShareModal");
         isCapture = false;
+        BaseGameOverSuddenManager<DeadByCameraManager>.Instance.TryDead ();
     }
 }

@@ -1,0 +1,82 @@
+// Stands in for the Android billing plugin jp.co.rendarel.iab.IABPlugin: answers unpaid unless a test set it paid.
+using System;
+using System.Collections.Generic;
+using Conversion;
+using UnityEngine;
+
+// Reached through new AndroidJavaClass("jp.co.rendarel.iab.IABPlugin") once the scene registers Instance.
+// Answers go, as the plugin's do, to the object named "NativeBindingObject" (PurchaseManager).
+public class IABPlugin : AndroidJavaObject
+{
+	public const string ClassName = "jp.co.rendarel.iab.IABPlugin";
+	public static readonly IABPlugin Instance = new IABPlugin();
+
+	static bool paid;
+
+	// Tests only: true makes purchases succeed with a receipt; nothing else switches it.
+	public static void SetPaid(bool value) { paid = value; }
+
+	public bool Initialized;
+	// Product ids asked for, and the purchase JSON of each consumed purchase.
+	public readonly List<string> Purchases = new List<string>();
+	public readonly List<string> Consumed = new List<string>();
+
+	int orders;
+
+	public override T CallStatic<T>(string method, params object[] args)
+	{
+		if (method == "getInstance") return (T)(object)this;
+		Debug.Log("[IAB] unknown static call " + method);
+		return default(T);
+	}
+
+	public override void Call(string method, params object[] args)
+	{
+		switch (method)
+		{
+			case "init":
+				Initialized = true;
+				Debug.Log("[IAB] init (debug " + args[0] + ")");
+				break;
+			case "purchaseProduct":
+				Purchase((string)args[0], (string)args[1]);
+				break;
+			case "consumeProduct":
+				Consumed.Add((string)args[0]);
+				Debug.Log("[IAB] consumed " + args[0]);
+				break;
+			default:
+				Debug.Log("[IAB] unknown call " + method);
+				break;
+		}
+	}
+
+	void Purchase(string productId, string payload)
+	{
+		Purchases.Add(productId);
+		GameObject receiver = GameObject.Find("NativeBindingObject");
+		if (!paid)
+		{
+			Debug.Log("[IAB] purchase " + productId + ": not paid");
+			if (receiver != null) receiver.SendMessage("StoreKitManager_CallBack_Error", "購入がキャンセルされました。");
+			return;
+		}
+		orders++;
+		// The form Binding.Purchase reads: the purchase data as a JSON string, and its signature.
+		var info = new Dictionary<string, object> {
+			{ "orderId", "GPA.0000-0000-" + orders },
+			{ "packageName", "jp.co.rendarel.standin" },
+			{ "productId", productId },
+			{ "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
+			{ "purchaseState", 0 },
+			{ "developerPayload", payload ?? "" },
+			{ "purchaseToken", "token-" + orders },
+		};
+		string receipt = Json.Encode(new Dictionary<string, object> {
+			{ "purchaseInfo", Json.Encode(info) },
+			{ "signature", "stand-in-signature-" + orders },
+		});
+		Debug.Log("[IAB] purchase " + productId + ": paid, receipt " + receipt);
+		if (receiver != null) receiver.SendMessage("StoreKitManager_CallBack_Success", receipt);
+	}
+}
