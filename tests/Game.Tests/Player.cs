@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -53,7 +54,12 @@ public sealed class Player
 			}
 		}
 		if (type.TypeInitializer != null) {
-			type.TypeInitializer.Invoke(null, null);
+			// Reflection won't run a static constructor twice; a call in IL does.
+			var initializer = new DynamicMethod("Initialize", null, Type.EmptyTypes, type.Module, true);
+			ILGenerator il = initializer.GetILGenerator();
+			il.Emit(OpCodes.Call, type.TypeInitializer);
+			il.Emit(OpCodes.Ret);
+			initializer.Invoke(null, null);
 		}
 	}
 

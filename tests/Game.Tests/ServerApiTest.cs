@@ -1,0 +1,67 @@
+// Job 17: the server API through RequestController and WebConnector, its error paths, and the receipt post.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class ServerApiTest
+{
+	static RequestController Send(Dictionary<string, string> header)
+	{
+		RequestController request = RequestController.Create(Api.RequestApi.GetUserInfo);
+		request.StartCoroutine(request.SendRequest(header));
+		return request;
+	}
+
+	static void WaitFor(Func<bool> done)
+	{
+		for (int i = 0; i < 300 && !done(); i++) {
+			Host.Frame();
+		}
+		Assert.True(done());
+	}
+
+	[Fact]
+	public void GetUserInfoSucceedsFailsAndRefusesASecondRequest()
+	{
+		new Player();
+		RequestController first = Send(Api.GenerateHeader());
+		RequestController second = Send(Api.GenerateHeader());
+		Assert.True(second.error);
+		Assert.Equal(RequestController.ErrorType.Exit, second.errorType);
+		WaitFor(() => first.finished);
+		Assert.False(first.error);
+		Assert.Equal("0", first.apiResult["failed"].ToString());
+		Assert.False(string.IsNullOrEmpty(first.apiResult["user_id"].ToString()));
+
+		RequestController noUuid = Send(new Dictionary<string, string>());
+		WaitFor(() => noUuid.finished);
+		Assert.Equal(RequestController.ErrorType.ApiFailed, noUuid.errorType);
+		Assert.Equal(Api.FailedCode.UndefinedUuId, noUuid.apiFailedCode);
+		Assert.Equal("3", noUuid.errorCode);
+	}
+
+	[Fact]
+	public void UnreachableServerIsATimeOut()
+	{
+		var player = new Player();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+		player.Restart();
+		RequestController request = Send(Api.GenerateHeader());
+		WaitFor(() => request.finished);
+		Assert.True(request.error);
+		Assert.Equal(RequestController.ErrorType.TimeOut, request.errorType);
+		Assert.Equal("500", request.errorCode);
+	}
+
+	[Fact]
+	public void ReceiptPostGetsTheServersAnswer()
+	{
+		new Player();
+		var network = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+		ResponseShopPaymentData answer = null;
+		network.StartCoroutine(network.PostShopPayment("receipt", res => answer = res));
+		WaitFor(() => answer != null);
+		Assert.Equal("500", answer.status);
+	}
+}
