@@ -31,6 +31,7 @@ public class FeverSceneManager : SingletonMonoBehaviour<FeverSceneManager> {
 		Debug.Log("婦警が出現");
 		ResetEncount();
 		policeWoman = NGUITools.AddChild(policeWomanLayer, Resources.Load<GameObject>("Prefabs/Character/PoliceWoman"));
+		policeWoman.name = "PoliceWoman";
 	}
 
 	public void ResetEncount () {
@@ -41,6 +42,7 @@ public class FeverSceneManager : SingletonMonoBehaviour<FeverSceneManager> {
 		if (feverScene != null) { return; }
 		Debug.Log("フィーバーモード開始");
 		feverScene = NGUITools.AddChild(feverSceneLayer, Resources.Load<GameObject>("Prefabs/Scene/FeverScene"));
+		feverScene.name = "FeverScene";
 		StartCoroutine(WaitForFeverEnd());
 	}
 

@@ -65,7 +65,7 @@ namespace UnityEngine
 				bool standIn = t.Assembly == s_StandIns;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsNotSerialized) continue;
+					if (typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
 					if (!standIn && (f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))) continue;
 					object value = CopyValue(f.GetValue(from), map);
 					if (value != Skip) f.SetValue(to, value);
@@ -118,7 +118,7 @@ namespace UnityEngine
 		{
 			if (type.Assembly == s_StandIns) return true;
 			string asm = type.Assembly.GetName().Name;
-			return type.IsSerializable && !(asm.StartsWith("System") || asm == "mscorlib" || asm == "netstandard");
+			return type.IsDefined(typeof(SerializableAttribute), false) && !(asm.StartsWith("System") || asm == "mscorlib" || asm == "netstandard");
 		}
 
 		// A delegate on an object of the hierarchy now calls the copy.

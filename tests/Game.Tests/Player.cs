@@ -72,6 +72,18 @@ public sealed class Player
 		return this;
 	}
 
+	/// <summary>Starts and taps through the captions, the scroll and the title into the main view.</summary>
+	public Player StartMainView()
+	{
+		Start();
+		Tap("ReplayWindow");
+		Tap("ScrollWindow");
+		Tap("TitleStartBtn");
+		Wait(2);
+		Assert.True(IsActive("MainGameView/GameManager") || GameObject.FindObjectOfType<GameManager>() != null);
+		return this;
+	}
+
 	public void Wait(float seconds)
 	{
 		Host.Run(seconds);

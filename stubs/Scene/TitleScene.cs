@@ -1,0 +1,59 @@
+// Stand-in for the engine's scene files: the Title scene, built in code.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Scene
+{
+	public static class TitleScene
+	{
+		// The opening captions, typed one after another (none longer than the one before, so each is typed by its turn).
+		static readonly string[] Captions = {
+			"ある街に、一人の新米刑事がいた。",
+			"事件を追い、犯人を検挙する。",
+			"それが刑事の仕事だ。",
+		};
+
+		public static void Build()
+		{
+			GameObject root = Common.Root(Scenes.Title);
+			TitleSceneController controller = Scene.Build.Child<TitleSceneController>(root, "TitleSceneController");
+
+			// ReplayScene shows its disabled labels in turn; their typewriters type them
+			GameObject replay = Scene.Build.Node("ReplayScene", root);
+			ReplayScene replayScene = replay.AddComponent<ReplayScene>();
+			replayScene.labels = new List<UILabel>();
+			foreach (string caption in Captions) {
+				UILabel label = Scene.Build.Label(replay, "Caption", caption);
+				label.enabled = false;
+				label.gameObject.AddComponent<TypewriterEffect>();
+				replayScene.labels.Add(label);
+			}
+			Scene.Build.Trigger(replay, "ReplayWindow", replayScene.TapWindow);
+
+			// ScrollScene moves the three images up with the tween it starts itself
+			GameObject scroll = Scene.Build.Hidden("ScrollScene", root);
+			ScrollScene scrollScene = scroll.AddComponent<ScrollScene>();
+			scrollScene.scrollImageSet = Scene.Build.Node("ScrollImageSet", scroll);
+			scrollScene.scrollImageSet.AddComponent<TweenPosition>().enabled = false;
+			scrollScene.scrollImage_01 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_01");
+			scrollScene.scrollImage_02 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_02");
+			scrollScene.scrollImage_03 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_03");
+			Scene.Build.Trigger(scroll, "ScrollWindow", scrollScene.OnClickWindow);
+
+			GameObject titleView = Scene.Build.Hidden("TitleView", root);
+			Scene.Build.Button(titleView, "TitleStartBtn", () => SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadMainGameView());
+
+			controller.replayScene = replay;
+			controller.scrollScene = scroll;
+			controller.titleView = titleView;
+		}
+
+		// A screen-high image; ScrollScene sums the three heights for its scroll.
+		static UITexture ScrollImage(GameObject parent, string name)
+		{
+			UITexture image = Scene.Build.Child<UITexture>(parent, name);
+			image.height = 960;
+			return image;
+		}
+	}
+}
