@@ -37,7 +37,7 @@ public class RulesTest
 		PlayData data = PersonalData.playData;
 		Assert.Equal(new[] { "Shinmai" }, data.myNickNameList);
 		data.myNickNameList.Add("Hira");
-		Assert.False(data.myNickNameList.Contains("Hira"));
+		Assert.DoesNotContain("Hira", data.myNickNameList);
 		Assert.True(data.AddNickNameList("Hira"));
 		Assert.False(data.AddNickNameList("Hira"));
 		Assert.Contains("Hira", data.myNickNameList);
