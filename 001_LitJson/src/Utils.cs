@@ -11,7 +11,7 @@ using System.Text;
 public static class Utils {
 
 	// セーブデータ暗号化の鍵の元。ビルドの種類（Dev / Prod）に関わらず同じ鍵で読めるようにする
-	private const string SAVE_DATA_PASSPHRASE = "junshoku_userData_key";
+	private const string SAVE_DATA_PASSPHRASE = "userData_key";
 
 	private static byte[] saveDataKey {
 		get {

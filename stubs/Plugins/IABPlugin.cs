@@ -65,7 +65,7 @@ public class IABPlugin : AndroidJavaObject
 		// The form Binding.Purchase reads: the purchase data as a JSON string, and its signature.
 		var info = new Dictionary<string, object> {
 			{ "orderId", "GPA.0000-0000-" + orders },
-			{ "packageName", "jp.co.rendarel.standin" },
+			{ "packageName", "jp.example.game" },
 			{ "productId", productId },
 			{ "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
 			{ "purchaseState", 0 },

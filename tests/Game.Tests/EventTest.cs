@@ -104,7 +104,7 @@ public class EventTest
 
 		player.Tap("EventPointPurchaseBtn");
 		player.Wait(1);
-		Assert.Equal("jp.example.junshoku.eventpt", IABPlugin.Instance.Purchases.Last());
+		Assert.Equal("jp.example.game.eventpt", IABPlugin.Instance.Purchases.Last());
 		Assert.Contains("購入キャンセル", Player.Answer(true));
 		player.Wait(1);
 		Assert.Equal(0, PersonalData.playData.eventPoint);

@@ -206,7 +206,8 @@ public class MainViewTest
 		SocialConnector.Shares.Clear();
 		player.Tap("ScreenShotBtn");
 		player.Wait(1);
-		string file = Path.Combine(player.DataPath, "cache", "junshoku_screenshot.png");
+		string file = Path.GetFullPath(ScreenShot.Instance.filePath);
+		Assert.StartsWith(Path.Combine(player.DataPath, "cache"), file);
 		byte[] png = File.ReadAllBytes(file);
 		Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
 		Assert.Equal(640, png[16] << 24 | png[17] << 16 | png[18] << 8 | png[19]);
@@ -217,7 +218,7 @@ public class MainViewTest
 		player.Tap("ShareModal/ShareBtn");
 		SocialConnector.Post share = Assert.Single(SocialConnector.Shares);
 		Assert.Equal(file, Path.GetFullPath(share.imagePath));
-		Assert.Contains("#殉職刑事", share.text);
+		Assert.Equal(ScreenShotState.CreateText(ScreenShotState.ScreenShotType.MainGameView), share.text);
 		player.Tap("ShareModalCloseBtn");
 		player.Wait(1);
 		Assert.False(Player.IsActive("ShareModal"));

@@ -89,7 +89,7 @@ public class MenusTest
 		player.Tap(list + "purchase_03/Window");
 		player.Wait(1);
 		Assert.Equal("購入キャンセル\n購入がキャンセルされました。", Player.Answer(true));
-		Assert.Equal("jp.example.junshoku.dp600", IABPlugin.Instance.Purchases.Last());
+		Assert.Equal("jp.example.game.dp600", IABPlugin.Instance.Purchases.Last());
 		Assert.Equal(0, PersonalData.playData.dekaPoint);
 	}
 
@@ -110,7 +110,7 @@ public class MenusTest
 						if (payment) {
 							posted = WebUtility.UrlDecode(request);
 						}
-						string body = "{\"status\":\"200\",\"product_id\":\"jp.example.junshoku.dp600\"}";
+						string body = "{\"status\":\"200\",\"product_id\":\"jp.example.game.dp600\"}";
 						stream.Write(Encoding.ASCII.GetBytes((payment ? "HTTP/1.1 200 OK" : "HTTP/1.1 404 Not Found")
 							+ "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body));
 					}
@@ -134,11 +134,11 @@ public class MenusTest
 			IABPlugin.SetPaid(false);
 			listener.Stop();
 		}
-		Assert.Contains("jp.example.junshoku.dp600", posted);
+		Assert.Contains("jp.example.game.dp600", posted);
 		Assert.Equal(600, PersonalData.playData.dekaPoint);
 		Assert.False(PlayerPrefs.HasKey("coinReceipt"));
 		var hit = GoogleAnalyticsForApps.Tracked.Single();
-		Assert.Equal("jp.example.junshoku.dp600", hit.action);
+		Assert.Equal("jp.example.game.dp600", hit.action);
 		Assert.Equal(600, hit.value);
 	}
 
