@@ -11,24 +11,24 @@ namespace Scene
 		/// </summary>
 		public static GameObject Root(string name)
 		{
-			GameObject root = Build.Node(name);
+			GameObject root = Make.Node(name);
 			root.AddComponent<UIRoot>();
 			root.AddComponent<UIPanel>();
-			Build.Child<UICamera>(root, "Camera");
-			Build.Child<TouchScreenController>(root, "TouchScreenController");
-			Build.Child<GameStateManager>(root, "GameStateManager");
-			Build.Child<AudioManager>(root, "AudioManager");
-			Build.Child<LoadLevelManager>(root, "LoadLevelManager");
-			GameObject analytics = Build.Node("GAManager", root);
-			Build.Set(analytics.AddComponent<GAManager>(), "googleAnalytics", analytics.AddComponent<CGoogleAnalytics>());
+			Make.Child<UICamera>(root, "Camera");
+			Make.Child<TouchScreenController>(root, "TouchScreenController");
+			Make.Child<GameStateManager>(root, "GameStateManager");
+			Make.Child<AudioManager>(root, "AudioManager");
+			Make.Child<LoadLevelManager>(root, "LoadLevelManager");
+			GameObject analytics = Make.Node("GAManager", root);
+			Make.Set(analytics.AddComponent<GAManager>(), "googleAnalytics", analytics.AddComponent<CGoogleAnalytics>());
 
-			Build.Child<Fader>(null, "Fader");
-			Build.Child<NetworkManager>(null, "NetworkManager");
-			Build.Child<PurchaseManager>(null, "PurchaseManager");
-			GameObject push = Build.Node("FelloPushManager");
+			Make.Child<Fader>(null, "Fader");
+			Make.Child<NetworkManager>(null, "NetworkManager");
+			Make.Child<PurchaseManager>(null, "PurchaseManager");
+			GameObject push = Make.Node("FelloPushManager");
 			push.AddComponent<FelloPush>();
 			push.AddComponent<FelloPushManager>();
-			GameObject ads = Build.Node("AdsManager");
+			GameObject ads = Make.Node("AdsManager");
 			ads.AddComponent<AdfurikunUtility>();
 			ads.AddComponent<AdsManager>();
 			return root;

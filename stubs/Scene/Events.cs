@@ -8,14 +8,14 @@ namespace Scene
 		/// <summary>EventSceneManager and GameOverManager with the layers their screens are added under.</summary>
 		public static void Build(GameObject root)
 		{
-			EventSceneManager events = Scene.Build.Child<EventSceneManager>(root, "EventSceneManager");
-			events.selectSceneParent = Scene.Build.Node("EventSelectSceneLayer", events.gameObject);
-			events.storySceneParent = Scene.Build.Node("EventStorySceneLayer", events.gameObject);
-			events.successSceneParent = Scene.Build.Node("EventSuccessSceneLayer", events.gameObject);
+			EventSceneManager events = Make.Child<EventSceneManager>(root, "EventSceneManager");
+			events.selectSceneParent = Make.Node("EventSelectSceneLayer", events.gameObject);
+			events.storySceneParent = Make.Node("EventStorySceneLayer", events.gameObject);
+			events.successSceneParent = Make.Node("EventSuccessSceneLayer", events.gameObject);
 
-			GameOverManager gameOver = Scene.Build.Child<GameOverManager>(root, "GameOverManager");
-			gameOver.GameOverAnimationSceneLayer = Scene.Build.Node("GameOverAnimationSceneLayer", gameOver.gameObject);
-			gameOver.ContinueSceneLayer = Scene.Build.Node("ContinueSceneLayer", gameOver.gameObject);
+			GameOverManager gameOver = Make.Child<GameOverManager>(root, "GameOverManager");
+			gameOver.GameOverAnimationSceneLayer = Make.Node("GameOverAnimationSceneLayer", gameOver.gameObject);
+			gameOver.ContinueSceneLayer = Make.Node("ContinueSceneLayer", gameOver.gameObject);
 		}
 
 		public static void RegisterPrefabs()
@@ -31,38 +31,38 @@ namespace Scene
 		{
 			GameObject prefab = Host.Prefab("Prefabs/Scene/EventScene/EventSelectScene");
 			SelectScene scene = prefab.AddComponent<SelectScene>();
-			Scene.Build.Set(scene, "selectSceneThumbnail", Scene.Build.Child<UI2DSprite>(prefab, "Thumbnail"));
-			Scene.Build.Set(scene, "selectSceneFileNumberLabel", Scene.Build.Label(prefab, "FileNumberLabel"));
-			Scene.Build.Set(scene, "selectSceneEventNameLabel", Scene.Build.Label(prefab, "EventNameLabel"));
-			Scene.Build.Set(scene, "survivalRateLabel", Scene.Build.Label(prefab, "SurvivalRateLabel"));
-			Scene.Build.Set(scene, "rareSurvivalRateLabel", Scene.Build.Label(prefab, "RareSurvivalRateLabel"));
-			Scene.Build.Button(prefab, "EventSubmitBtn", scene.OnClickEventSubmit);
-			Scene.Build.Button(prefab, "EventCancelBtn", scene.OnClickEventCancel);
+			Make.Set(scene, "selectSceneThumbnail", Make.Child<UI2DSprite>(prefab, "Thumbnail"));
+			Make.Set(scene, "selectSceneFileNumberLabel", Make.Label(prefab, "FileNumberLabel"));
+			Make.Set(scene, "selectSceneEventNameLabel", Make.Label(prefab, "EventNameLabel"));
+			Make.Set(scene, "survivalRateLabel", Make.Label(prefab, "SurvivalRateLabel"));
+			Make.Set(scene, "rareSurvivalRateLabel", Make.Label(prefab, "RareSurvivalRateLabel"));
+			Make.Button(prefab, "EventSubmitBtn", scene.OnClickEventSubmit);
+			Make.Button(prefab, "EventCancelBtn", scene.OnClickEventCancel);
 		}
 
 		static void StoryScenePrefab()
 		{
 			GameObject prefab = Host.Prefab("Prefabs/Scene/EventScene/EventStoryScene");
 			EventStoryScene scene = prefab.AddComponent<EventStoryScene>();
-			Scene.Build.Set(scene, "mainSceneEventNameLabel", Scene.Build.Label(prefab, "EventSummaryLabel"));
-			Scene.Build.Set(scene, "mainSceneFileNumberLabel", Scene.Build.Label(prefab, "FileNumberLabel"));
-			Scene.Build.Set(scene, "mainImage", Scene.Build.Child<UI2DSprite>(prefab, "MainImage"));
-			UILabel message = Scene.Build.Label(prefab, "MessageLabel");
-			Scene.Build.Set(scene, "messageWindowLabel", message);
-			Scene.Build.Set(scene, "typeWriterEffect", message.gameObject.AddComponent<TypewriterEffect>());
-			scene.arrowObj = Scene.Build.Node("Arrow", prefab);
-			Scene.Build.Trigger(prefab, "StoryTapArea", scene.TapStoryWindow);
+			Make.Set(scene, "mainSceneEventNameLabel", Make.Label(prefab, "EventSummaryLabel"));
+			Make.Set(scene, "mainSceneFileNumberLabel", Make.Label(prefab, "FileNumberLabel"));
+			Make.Set(scene, "mainImage", Make.Child<UI2DSprite>(prefab, "MainImage"));
+			UILabel message = Make.Label(prefab, "MessageLabel");
+			Make.Set(scene, "messageWindowLabel", message);
+			Make.Set(scene, "typeWriterEffect", message.gameObject.AddComponent<TypewriterEffect>());
+			scene.arrowObj = Make.Node("Arrow", prefab);
+			Make.Trigger(prefab, "StoryTapArea", scene.TapStoryWindow);
 		}
 
 		static void SuccessScenePrefab()
 		{
 			GameObject prefab = Host.Prefab("Prefabs/Scene/EventScene/EventSuccessScene");
 			EventSuccessScene scene = prefab.AddComponent<EventSuccessScene>();
-			Scene.Build.Set(scene, "characterSprite", Scene.Build.Child<UI2DSprite>(prefab, "CharacterSprite"));
+			Make.Set(scene, "characterSprite", Make.Child<UI2DSprite>(prefab, "CharacterSprite"));
 			Animator animator = prefab.AddComponent<Animator>();
 			animator.AddTimedState("OnCompleteAnimation", 2f);
-			Scene.Build.Set(scene, "eventSuccessAnimation", animator);
-			Scene.Build.Trigger(prefab, "SuccessTapArea", scene.TapWindow);
+			Make.Set(scene, "eventSuccessAnimation", animator);
+			Make.Trigger(prefab, "SuccessTapArea", scene.TapWindow);
 		}
 
 		static void GameOverAnimationScenePrefab()
@@ -70,13 +70,13 @@ namespace Scene
 			GameObject prefab = Host.Prefab("Prefabs/Scene/GameOverAnimationScene");
 			GameOverAnimationScene scene = prefab.AddComponent<GameOverAnimationScene>();
 			// TapEventInitialize wires the tap area itself.
-			scene.tapAreaSet = Scene.Build.Child<UIEventTrigger>(prefab, "GameOverTapArea").gameObject;
-			scene.gameOverLogoSet = Scene.Build.Child<UI2DSprite>(prefab, "GameOverLogo").gameObject;
+			scene.tapAreaSet = Make.Child<UIEventTrigger>(prefab, "GameOverTapArea").gameObject;
+			scene.gameOverLogoSet = Make.Child<UI2DSprite>(prefab, "GameOverLogo").gameObject;
 			// GameOverAnimation starts them with PlayForward.
 			scene.gameOverLogoSet.AddComponent<TweenPosition>().enabled = false;
 			scene.gameOverLogoSet.AddComponent<TweenAlpha>().enabled = false;
 			scene.gameOverLogoSet.AddComponent<TweenScale>().enabled = false;
-			scene.textLabelSet = Scene.Build.Label(prefab, "GameOverTextLabel").gameObject;
+			scene.textLabelSet = Make.Label(prefab, "GameOverTextLabel").gameObject;
 			scene.textLabelSet.AddComponent<TypewriterEffect>();
 		}
 
@@ -84,12 +84,12 @@ namespace Scene
 		{
 			GameObject prefab = Host.Prefab("Prefabs/Scene/ContinueScene");
 			ContinueScene scene = prefab.AddComponent<ContinueScene>();
-			scene.summaryLabelSet = Scene.Build.Label(prefab, "SummaryLabel").gameObject;
-			scene.imageSet = Scene.Build.Child<UITexture>(prefab, "DeadImage").gameObject;
-			scene.descriptionLabelSet = Scene.Build.Label(prefab, "DescriptionLabel").gameObject;
-			scene.maxArrestValueSet = Scene.Build.Label(prefab, "MaxArrestValueLabel").gameObject;
-			Scene.Build.Button(prefab, "ContinueShareBtn", scene.OnClickShare);
-			Scene.Build.Button(prefab, "NewGameBtn", scene.OnClickNewGame);
+			scene.summaryLabelSet = Make.Label(prefab, "SummaryLabel").gameObject;
+			scene.imageSet = Make.Child<UITexture>(prefab, "DeadImage").gameObject;
+			scene.descriptionLabelSet = Make.Label(prefab, "DescriptionLabel").gameObject;
+			scene.maxArrestValueSet = Make.Label(prefab, "MaxArrestValueLabel").gameObject;
+			Make.Button(prefab, "ContinueShareBtn", scene.OnClickShare);
+			Make.Button(prefab, "NewGameBtn", scene.OnClickNewGame);
 		}
 	}
 }

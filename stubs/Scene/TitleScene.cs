@@ -16,32 +16,32 @@ namespace Scene
 		public static void Build()
 		{
 			GameObject root = Common.Root(Scenes.Title);
-			TitleSceneController controller = Scene.Build.Child<TitleSceneController>(root, "TitleSceneController");
+			TitleSceneController controller = Make.Child<TitleSceneController>(root, "TitleSceneController");
 
 			// ReplayScene shows its disabled labels in turn; their typewriters type them
-			GameObject replay = Scene.Build.Node("ReplayScene", root);
+			GameObject replay = Make.Node("ReplayScene", root);
 			ReplayScene replayScene = replay.AddComponent<ReplayScene>();
 			replayScene.labels = new List<UILabel>();
 			foreach (string caption in Captions) {
-				UILabel label = Scene.Build.Label(replay, "Caption", caption);
+				UILabel label = Make.Label(replay, "Caption", caption);
 				label.enabled = false;
 				label.gameObject.AddComponent<TypewriterEffect>();
 				replayScene.labels.Add(label);
 			}
-			Scene.Build.Trigger(replay, "ReplayWindow", replayScene.TapWindow);
+			Make.Trigger(replay, "ReplayWindow", replayScene.TapWindow);
 
 			// ScrollScene moves the three images up with the tween it starts itself
-			GameObject scroll = Scene.Build.Hidden("ScrollScene", root);
+			GameObject scroll = Make.Hidden("ScrollScene", root);
 			ScrollScene scrollScene = scroll.AddComponent<ScrollScene>();
-			scrollScene.scrollImageSet = Scene.Build.Node("ScrollImageSet", scroll);
+			scrollScene.scrollImageSet = Make.Node("ScrollImageSet", scroll);
 			scrollScene.scrollImageSet.AddComponent<TweenPosition>().enabled = false;
 			scrollScene.scrollImage_01 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_01");
 			scrollScene.scrollImage_02 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_02");
 			scrollScene.scrollImage_03 = ScrollImage(scrollScene.scrollImageSet, "ScrollImage_03");
-			Scene.Build.Trigger(scroll, "ScrollWindow", scrollScene.OnClickWindow);
+			Make.Trigger(scroll, "ScrollWindow", scrollScene.OnClickWindow);
 
-			GameObject titleView = Scene.Build.Hidden("TitleView", root);
-			Scene.Build.Button(titleView, "TitleStartBtn", () => SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadMainGameView());
+			GameObject titleView = Make.Hidden("TitleView", root);
+			Make.Button(titleView, "TitleStartBtn", () => SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadMainGameView());
 
 			controller.replayScene = replay;
 			controller.scrollScene = scroll;
@@ -51,7 +51,7 @@ namespace Scene
 		// A screen-high image; ScrollScene sums the three heights for its scroll.
 		static UITexture ScrollImage(GameObject parent, string name)
 		{
-			UITexture image = Scene.Build.Child<UITexture>(parent, name);
+			UITexture image = Make.Child<UITexture>(parent, name);
 			image.height = 960;
 			return image;
 		}
