@@ -3,8 +3,8 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-// Arguments (keys in any case): x, y, z, time (default 1), easetype, islocal (MoveTo), oncomplete,
-// oncompleteparams, oncompletetarget (default the tweened object), ignoretimescale (real time).
+// Arguments (keys in any case): x, y, time, easetype, oncomplete, oncompleteparams, oncompletetarget (default
+// the tweened object), ignoretimescale (real time). MoveTo moves the local position (the scripts ask islocal).
 // A new tween replaces a running one of the same kind (scale or move) on the object.
 public class iTween : MonoBehaviour
 {
@@ -13,23 +13,22 @@ public class iTween : MonoBehaviour
 	public static Hashtable Hash(params object[] args)
 	{
 		Hashtable table = new Hashtable(args.Length / 2);
-		for (int i = 0; i + 1 < args.Length; i += 2) table[args[i]] = args[i + 1];
+		for (int i = 0; i < args.Length; i += 2) table[args[i].ToString().ToLowerInvariant()] = args[i + 1];
 		return table;
 	}
 
 	// Sets the scale from the arguments at once, then scales back to where it was.
 	public static void ScaleFrom(GameObject target, Hashtable args)
 	{
-		args = Clean(args);
 		Vector3 original = target.transform.localScale;
 		target.transform.localScale = Apply(original, args);
 		args["scale"] = original;
 		Launch(target, "scale", args);
 	}
 
-	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", Clean(args)); }
+	public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, "scale", args); }
 
-	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", Clean(args)); }
+	public static void MoveTo(GameObject target, Hashtable args) { Launch(target, "move", args); }
 
 	string kind;
 	Hashtable args;
@@ -40,15 +39,7 @@ public class iTween : MonoBehaviour
 	float time;
 	float elapsed;
 	EaseType ease;
-	bool isLocal;
 	bool realTime;
-
-	static Hashtable Clean(Hashtable args)
-	{
-		Hashtable clean = new Hashtable(args.Count);
-		foreach (DictionaryEntry e in args) clean[e.Key.ToString().ToLowerInvariant()] = e.Value;
-		return clean;
-	}
 
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
@@ -63,12 +54,11 @@ public class iTween : MonoBehaviour
 		tween.args = args;
 	}
 
-	// The x, y and z given in args replace those of v.
+	// The x and y given in args replace those of v.
 	static Vector3 Apply(Vector3 v, Hashtable args)
 	{
 		if (args.Contains("x")) v.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) v.y = Convert.ToSingle(args["y"]);
-		if (args.Contains("z")) v.z = Convert.ToSingle(args["z"]);
 		return v;
 	}
 
@@ -76,28 +66,17 @@ public class iTween : MonoBehaviour
 	void Begin()
 	{
 		begun = true;
-		time = args.Contains("time") ? Convert.ToSingle(args["time"]) : 1f;
-		isLocal = args.Contains("islocal") && Convert.ToBoolean(args["islocal"]);
-		realTime = args.Contains("ignoretimescale") && Convert.ToBoolean(args["ignoretimescale"]);
-		ease = EaseType.linear;
-		object e = args["easetype"];
-		if (e is EaseType) ease = (EaseType)e;
-		else if (e is string) Enum.TryParse((string)e, out ease);
-		from = Current();
+		time = Convert.ToSingle(args["time"]);
+		realTime = args["ignoretimescale"] is true;
+		ease = args["easetype"] is EaseType e ? e : EaseType.linear;
+		from = kind == "scale" ? transform.localScale : transform.localPosition;
 		to = args.Contains("scale") ? (Vector3)args["scale"] : Apply(from, args);
-	}
-
-	Vector3 Current()
-	{
-		if (kind == "scale") return transform.localScale;
-		return isLocal ? transform.localPosition : transform.position;
 	}
 
 	void Set(Vector3 v)
 	{
 		if (kind == "scale") transform.localScale = v;
-		else if (isLocal) transform.localPosition = v;
-		else transform.position = v;
+		else transform.localPosition = v;
 	}
 
 	void Update()
@@ -105,7 +84,7 @@ public class iTween : MonoBehaviour
 		if (stopped) return;
 		if (!begun) Begin();
 		elapsed += realTime ? Time.unscaledDeltaTime : Time.deltaTime;
-		if (time > 0f && elapsed < time)
+		if (elapsed < time)
 		{
 			Set(from + (to - from) * Ease(ease, elapsed / time));
 			return;
@@ -113,19 +92,8 @@ public class iTween : MonoBehaviour
 		Set(to);
 		stopped = true;
 		Destroy(this);
-		Complete();
-	}
-
-	void Complete()
-	{
-		if (!args.Contains("oncomplete")) return;
-		GameObject target = args.Contains("oncompletetarget") ? args["oncompletetarget"] as GameObject : gameObject;
-		if (target == null) return;
-		string method = (string)args["oncomplete"];
-		if (args.Contains("oncompleteparams"))
-			target.SendMessage(method, args["oncompleteparams"], SendMessageOptions.DontRequireReceiver);
-		else
-			target.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+		if (args.Contains("oncomplete"))
+			(args["oncompletetarget"] as GameObject ?? gameObject).SendMessage((string)args["oncomplete"], args["oncompleteparams"]);
 	}
 
 	// The eased share of the way at t (0..1), with iTween's curves.

@@ -7,21 +7,17 @@ using System.Collections.Generic;
 /// </summary>
 public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 
-	[SerializeField]
 	private AudioSource seSource;
 
-	private Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
 	private Dictionary<string, float> endTimes = new Dictionary<string, float>();
 
 	protected override void Awake () {
 		base.Awake ();
-		if (seSource == null) {
-			seSource = gameObject.AddComponent<AudioSource>();
-		}
+		seSource = gameObject.AddComponent<AudioSource>();
 	}
 
 	public void PlaySE (string seName) {
-		AudioClip clip = GetClip(seName);
+		AudioClip clip = Resources.Load<AudioClip>(string.Format("Sound/SE/{0}", seName));
 		seSource.PlayOneShot(clip);
 		endTimes[seName] = Time.time + clip.length;
 	}
@@ -39,14 +35,5 @@ public class AudioManager : SingletonMonoBehaviour<AudioManager> {
 			return 0f;
 		}
 		return Mathf.Max(0f, endTime - Time.time);
-	}
-
-	AudioClip GetClip (string seName) {
-		AudioClip clip;
-		if (!clips.TryGetValue(seName, out clip)) {
-			clip = Resources.Load<AudioClip>(string.Format("Sound/SE/{0}", seName));
-			clips[seName] = clip;
-		}
-		return clip;
 	}
 }

@@ -14,25 +14,16 @@ public class BaseMenueManager : BaseMenue {
 
 	/// <summary>
 	/// Shows the manager and the given child screen and hides its other screens. The screen
-	/// open until now becomes the way back; opening one already on the way back returns to it.
+	/// open until now becomes the way back.
 	/// </summary>
 	public void OpenMenue (GameObject menue) {
-		bool wasClosed = (currentMenue == null);
-
-		int index = history.IndexOf (menue);
-		if (index >= 0) {
-			history.RemoveRange (index, history.Count - index);
-		} else if (currentMenue != null && currentMenue != menue) {
+		if (currentMenue != null && currentMenue != menue) {
 			history.Add (currentMenue);
 		}
 		currentMenue = menue;
 
 		gameObject.SetActive (true);
 		ShowOnly (menue);
-
-		if (wasClosed && onCompleteStarted != null) {
-			onCompleteStarted ();
-		}
 	}
 
 	/// <summary>
@@ -57,10 +48,6 @@ public class BaseMenueManager : BaseMenue {
 		ShowOnly (null);
 		history.Clear ();
 		currentMenue = null;
-
-		if (onCompleteClosed != null) {
-			onCompleteClosed ();
-		}
 	}
 
 	/// <summary>
@@ -68,23 +55,15 @@ public class BaseMenueManager : BaseMenue {
 	/// </summary>
 	void ShowOnly (GameObject target) {
 		foreach (Transform child in transform) {
-			if (child.gameObject == target) {
+			BaseUIScene scene = child.GetComponent<BaseUIScene> ();
+			if (scene == null) {
 				continue;
 			}
-			BaseUIScene scene = child.GetComponent<BaseUIScene> ();
-			if (scene != null) {
+			if (child.gameObject == target) {
+				scene.Show ();
+			} else {
 				scene.Hide ();
 			}
-		}
-
-		if (target == null) {
-			return;
-		}
-		BaseUIScene targetScene = target.GetComponent<BaseUIScene> ();
-		if (targetScene != null) {
-			targetScene.Show ();
-		} else {
-			target.SetActive (true);
 		}
 	}
 }

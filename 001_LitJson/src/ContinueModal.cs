@@ -13,15 +13,11 @@ public class ContinueModal : MonoBehaviour {
 	// 殉職した刑事
 	public UILabel characterLabel;
 
-	private bool isSubmitted;
-
 	/// <summary>
 	/// Filled by GameOverManager.GameOver before the death is recorded: isOwned tells a repeat
 	/// from a first death, which also raised the arrest bonus by clearBonus.
 	/// </summary>
 	public void SetUpContinueModal (DeadlyList deadlyList, CharacterList character, bool isOwned) {
-		isSubmitted = false;
-
 		deadlyLabel.text = deadlyList.deadlySummary;
 		if (isOwned) {
 			firstTimeLabel.text = "記録済みの殉職";
@@ -36,14 +32,9 @@ public class ContinueModal : MonoBehaviour {
 
 	/// <summary>
 	/// The modal closes first; once no modal is open the game over ends and the main game view
-	/// loads with the next generation. A second tap while closing does nothing.
+	/// loads with the next generation.
 	/// </summary>
 	public void OnClickSubmit () {
-		if (isSubmitted) {
-			return;
-		}
-		isSubmitted = true;
-
 		SingletonMonoBehaviour<AudioManager>.Instance.PlaySE ("se_submit");
 		SingletonMonoBehaviour<ModalManager>.Instance.WaitForModalClosed (() => {
 			SingletonMonoBehaviour<GameOverManager>.Instance.FinishGameOver ();

@@ -41,7 +41,6 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 	/// With DP enough the cost is taken and the item unlocked; else onLackOfDP runs.
 	/// </summary>
 	public void BuyItem (IBuyableItem item, Action onLackOfDP) {
-		if (item.IsOwned()) { return; }
 		int cost = item.GetCost();
 		if (PersonalData.playData.dekaPoint < cost) {
 			onLackOfDP();
@@ -61,7 +60,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 	/// Unlocks the item (a new character's nickname on level-up); onUnlocked runs only when it was new.
 	/// </summary>
 	public void UnlockItem (IOwnableItem item, Action onUnlocked) {
-		if (item == null || !item.Get()) { return; }
+		if (!item.Get()) { return; }
 		SaveLoad.Save(PersonalData.playData);
 		if (onUnlocked != null) {
 			onUnlocked();
@@ -198,7 +197,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 	}
 
 	public void Mask (bool show, string message) {
-		SingletonMonoBehaviour<MaskManager>.Instance.Mask(show, message ?? string.Empty);
+		SingletonMonoBehaviour<MaskManager>.Instance.Mask(show, message);
 	}
 
 	#region 課金

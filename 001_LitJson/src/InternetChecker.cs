@@ -16,7 +16,6 @@ public class InternetChecker : BaseSingleton<InternetChecker> {
 	/// </summary>
 	public IEnumerator CheckInternetReech () {
 		lastCheck = (Application.internetReachability != NetworkReachability.NotReachable);
-		Debug.Log ("internetReachability: " + Application.internetReachability);
 		yield break;
 	}
 }

@@ -12,7 +12,7 @@ public class MainGameSceneGUI : SingletonMonoBehaviour<MainGameSceneGUI> {
 
 	/// <summary> 0.0～1.0 </summary>
 	public void ExpGuageUpdate (float value) {
-		expGauge.fillAmount = Mathf.Clamp01(value);
+		expGauge.fillAmount = value;
 	}
 
 	public void ArrestCountLabelUpdate (long arrestValue) {

@@ -21,7 +21,7 @@ public class MenueController : BaseUIController {
 	}
 
 	/// <summary>
-	/// Shows the menu made before, or makes it from its prefab under its layer (found by name or
+	/// The menu made before, or a new one made from its prefab under its layer (found by name or
 	/// made on top of the other panels).
 	/// </summary>
 	public override GameObject Open (BaseUIState state) {
@@ -29,7 +29,6 @@ public class MenueController : BaseUIController {
 		if (menue == null) {
 			menue = SearchParent (state);
 		}
-		menue.SetActive (true);
 		return menue;
 	}
 

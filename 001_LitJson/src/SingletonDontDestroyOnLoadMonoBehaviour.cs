@@ -7,8 +7,7 @@ using UnityEngine;
 public class SingletonDontDestroyOnLoadMonoBehaviour<T> : SingletonMonoBehaviour<T> where T : MonoBehaviour {
 
 	/// <summary>
-	/// The first one is kept across Application.LoadLevel; the copy each reloaded scene brings is
-	/// dropped with its object.
+	/// The first one is kept across Application.LoadLevel; a later copy is dropped with its object.
 	/// </summary>
 	protected override void Awake () {
 		if (CheckInstance ()) {

@@ -96,7 +96,6 @@ public class TimeManager : SingletonMonoBehaviour<TimeManager> {
 		PlayData data = PersonalData.playData;
 		data.waitForFeverMode = data.waitForFeverMode - delta;
 		if (data.waitForFeverMode <= 0) {
-			isCountFeverTime = false;
 			SingletonMonoBehaviour<FeverSceneManager>.Instance.RandomEncount();
 		}
 	}

@@ -7,20 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class TouchScreenController : SingletonMonoBehaviour<TouchScreenController> {
 
-	[SerializeField]
-	private UICamera uiCamera;
-
 	private HashSet<string> disableKeys = new HashSet<string>();
-
-	UICamera touchCamera {
-		get {
-			// シーンで設定されていなければ探す
-			if (uiCamera == null) {
-				uiCamera = FindObjectOfType<UICamera>();
-			}
-			return uiCamera;
-		}
-	}
 
 	public void TouchScreenDisable (string key) {
 		disableKeys.Add(key);
@@ -33,6 +20,6 @@ public class TouchScreenController : SingletonMonoBehaviour<TouchScreenControlle
 	}
 
 	void UpdateTouchScreen () {
-		touchCamera.enabled = (disableKeys.Count == 0);
+		FindObjectOfType<UICamera>().enabled = (disableKeys.Count == 0);
 	}
 }

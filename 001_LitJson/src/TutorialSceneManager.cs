@@ -19,9 +19,7 @@ public class TutorialSceneManager : SingletonMonoBehaviour<TutorialSceneManager>
 		BaseModal modal = tutorialObj.GetComponent<BaseModal>();
 		EventDelegate.Add(modal.onCompleteClosed, () => {
 			MenueController.Instance.Close(state);
-			if (closed != null) {
-				closed();
-			}
+			closed();
 		}, true);
 		EventDelegate.Add(tutorialObj.GetComponent<UIButton>().onClick, () => {
 			CloseTutorial(modal);

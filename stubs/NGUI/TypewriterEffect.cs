@@ -6,14 +6,11 @@ using UnityEngine;
 // to it on real time; at the end onFinished runs and isActive turns false.
 public class TypewriterEffect : MonoBehaviour
 {
-	// The effect whose onFinished is running.
-	public static TypewriterEffect current;
-
 	public int charsPerSecond = 20;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	UILabel mLabel;
-	string mFullText = "";
+	string mFullText;
 	int mCurrentOffset;
 	float mNextChar;
 	bool mReset = true;
@@ -34,7 +31,6 @@ public class TypewriterEffect : MonoBehaviour
 		mReset = true;
 		mActive = true;
 		mNextChar = 0f;
-		mCurrentOffset = 0;
 		Update();
 	}
 
@@ -43,12 +39,8 @@ public class TypewriterEffect : MonoBehaviour
 	{
 		if (!mActive) return;
 		mActive = false;
-		if (!mReset)
-		{
-			mCurrentOffset = mFullText.Length;
-			mLabel.text = mFullText;
-		}
-		RunFinished();
+		if (!mReset) mLabel.text = mFullText;
+		EventDelegate.Execute(onFinished);
 	}
 
 	void Update()
@@ -66,22 +58,14 @@ public class TypewriterEffect : MonoBehaviour
 		while (mCurrentOffset < mFullText.Length && mNextChar <= now)
 		{
 			mCurrentOffset++;
-			float delay = 1f / Mathf.Max(1, charsPerSecond);
-			mNextChar = (mNextChar == 0f ? now : mNextChar) + delay;
+			mNextChar = (mNextChar == 0f ? now : mNextChar) + 1f / charsPerSecond;
 		}
 		mLabel.text = mFullText.Substring(0, mCurrentOffset);
 
 		if (mCurrentOffset >= mFullText.Length)
 		{
 			mActive = false;
-			RunFinished();
+			EventDelegate.Execute(onFinished);
 		}
-	}
-
-	void RunFinished()
-	{
-		current = this;
-		try { EventDelegate.Execute(onFinished); }
-		finally { current = null; }
 	}
 }

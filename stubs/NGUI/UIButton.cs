@@ -12,24 +12,16 @@ public class UIButton : MonoBehaviour
 	// SendMessage reaches disabled components too, so a disabled button ignores the click here.
 	void OnClick()
 	{
-		if (current != null || !enabled || !gameObject.activeInHierarchy) return;
+		if (!enabled) return;
 		current = this;
-		try { EventDelegate.Execute(onClick); }
-		finally { current = null; }
+		EventDelegate.Execute(onClick);
+		current = null;
 	}
 }
 
 public class UIEventTrigger : MonoBehaviour
 {
-	public static UIEventTrigger current;
-
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
-	void OnClick()
-	{
-		if (current != null) return;
-		current = this;
-		try { EventDelegate.Execute(onClick); }
-		finally { current = null; }
-	}
+	void OnClick() { EventDelegate.Execute(onClick); }
 }

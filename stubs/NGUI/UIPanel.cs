@@ -15,41 +15,29 @@ public class UIRoot : MonoBehaviour
 	public int manualHeight = 960;
 }
 
-// Lays its active children out in a column, cellHeight apart, from its own origin downwards.
+// Lays its active children out in a column, 200 apart, from its own origin downwards.
 public class UIGrid : MonoBehaviour
 {
-	public float cellHeight = 200f;
 	public bool animateSmoothly;
 	// Asks for a Reposition on the next Update.
 	public bool repositionNow;
 
 	void Update()
 	{
-		if (!repositionNow) return;
-		repositionNow = false;
-		Reposition();
+		if (repositionNow) Reposition();
 	}
 
 	public void Reposition()
 	{
 		repositionNow = false;
 		int row = 0;
-		for (int i = 0; i < transform.childCount; i++)
-		{
-			Transform t = transform.GetChild(i);
-			if (!t.gameObject.activeSelf) continue;
-			t.localPosition = new Vector3(0f, -cellHeight * row, t.localPosition.z);
-			row++;
-		}
+		foreach (Transform t in transform)
+			if (t.gameObject.activeSelf) t.localPosition = new Vector3(0f, -200f * row++, t.localPosition.z);
 	}
 }
 
-// Keeps where its content started; ResetPosition scrolls back there (the top).
+// Nothing scrolls headless, so the content is always at the top already.
 public class UIScrollView : MonoBehaviour
 {
-	Vector3 mStart;
-
-	void Awake() { mStart = transform.localPosition; }
-
-	public void ResetPosition() { transform.localPosition = mStart; }
+	public void ResetPosition() { }
 }

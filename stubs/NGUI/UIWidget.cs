@@ -5,8 +5,6 @@ public class UIWidget : MonoBehaviour
 {
 	public int width = 100;
 	public int height = 100;
-	// Set by TweenAlpha.
-	public float alpha = 1f;
 }
 
 public class UILabel : UIWidget
@@ -25,13 +23,13 @@ public class UISprite : UIWidget
 {
 	public string spriteName;
 	// 0..1 of the sprite shown (a filled sprite, the exp gauge).
-	public float fillAmount = 1f;
+	public float fillAmount;
 }
 
 public class UITexture : UIWidget
 {
 	public Texture mainTexture;
-	public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
+	public Rect uvRect;
 }
 
 public class UI2DSprite : UIWidget

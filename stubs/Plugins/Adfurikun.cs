@@ -27,19 +27,18 @@ public class AdfurikunUtility : MonoBehaviour
 	{
 		IntersAsks++;
 		Debug.Log("[Adfurikun] interstitial " + index + " asked: none to show");
-		mAnswers.Add(() => target.SendMessage("AdfurikunIntersAdNotDisplayed", index, SendMessageOptions.DontRequireReceiver));
+		mAnswers.Add(() => target.SendMessage("AdfurikunIntersAdNotDisplayed", index));
 	}
 
 	public void showWallAd(GameObject target)
 	{
 		WallAsks++;
 		Debug.Log("[Adfurikun] wall asked: none to show");
-		mAnswers.Add(() => target.SendMessage("AdfurikunWallAdNotDisplayed", SendMessageOptions.DontRequireReceiver));
+		mAnswers.Add(() => target.SendMessage("AdfurikunWallAdNotDisplayed", null));
 	}
 
 	void Update()
 	{
-		if (mAnswers.Count == 0) return;
 		var answers = mAnswers.ToArray();
 		mAnswers.Clear();
 		foreach (System.Action answer in answers) answer();

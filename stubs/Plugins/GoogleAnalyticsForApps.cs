@@ -13,13 +13,8 @@ public class GoogleAnalyticsForApps
 	// Every event tracked since the start (tests may clear it).
 	public static readonly List<Hit> Tracked = new List<Hit>();
 
-	public readonly string profileId, appName, appVersion;
-
 	public GoogleAnalyticsForApps(string profileId, string appName, string appVersion, MonoBehaviour owner)
 	{
-		this.profileId = profileId;
-		this.appName = appName;
-		this.appVersion = appVersion;
 		Debug.Log(string.Format("[Analytics] connected {0} {1} {2}", profileId, appName, appVersion));
 	}
 

@@ -16,37 +16,26 @@ public class IABPlugin : AndroidJavaObject
 	// Tests only: true makes purchases succeed with a receipt; nothing else switches it.
 	public static void SetPaid(bool value) { paid = value; }
 
-	public bool Initialized;
-	// Product ids asked for, and the purchase JSON of each consumed purchase.
+	// Product ids asked for.
 	public readonly List<string> Purchases = new List<string>();
-	public readonly List<string> Consumed = new List<string>();
 
 	int orders;
 
-	public override T CallStatic<T>(string method, params object[] args)
-	{
-		if (method == "getInstance") return (T)(object)this;
-		Debug.Log("[IAB] unknown static call " + method);
-		return default(T);
-	}
+	// getInstance, the one static call.
+	public override T CallStatic<T>(string method, params object[] args) { return (T)(object)this; }
 
 	public override void Call(string method, params object[] args)
 	{
 		switch (method)
 		{
 			case "init":
-				Initialized = true;
 				Debug.Log("[IAB] init (debug " + args[0] + ")");
 				break;
 			case "purchaseProduct":
 				Purchase((string)args[0], (string)args[1]);
 				break;
 			case "consumeProduct":
-				Consumed.Add((string)args[0]);
 				Debug.Log("[IAB] consumed " + args[0]);
-				break;
-			default:
-				Debug.Log("[IAB] unknown call " + method);
 				break;
 		}
 	}
@@ -58,7 +47,7 @@ public class IABPlugin : AndroidJavaObject
 		if (!paid)
 		{
 			Debug.Log("[IAB] purchase " + productId + ": not paid");
-			if (receiver != null) receiver.SendMessage("StoreKitManager_CallBack_Error", "購入がキャンセルされました。");
+			receiver.SendMessage("StoreKitManager_CallBack_Error", "購入がキャンセルされました。");
 			return;
 		}
 		orders++;
@@ -69,7 +58,7 @@ public class IABPlugin : AndroidJavaObject
 			{ "productId", productId },
 			{ "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
 			{ "purchaseState", 0 },
-			{ "developerPayload", payload ?? "" },
+			{ "developerPayload", payload },
 			{ "purchaseToken", "token-" + orders },
 		};
 		string receipt = Json.Encode(new Dictionary<string, object> {
@@ -77,6 +66,6 @@ public class IABPlugin : AndroidJavaObject
 			{ "signature", "stand-in-signature-" + orders },
 		});
 		Debug.Log("[IAB] purchase " + productId + ": paid, receipt " + receipt);
-		if (receiver != null) receiver.SendMessage("StoreKitManager_CallBack_Success", receipt);
+		receiver.SendMessage("StoreKitManager_CallBack_Success", receipt);
 	}
 }

@@ -6,17 +6,15 @@ public static class SocialConnector
 {
 	public class Post
 	{
-		public string text, url, imagePath;
+		public string text, imagePath;
 	}
 
 	// Every share since the start (tests may clear it).
 	public static readonly List<Post> Shares = new List<Post>();
 
-	public static void Share(string text, string url) { Share(text, url, null); }
-
-	public static void Share(string text, string url, string imagePath)
+	public static void Share(string text, string url, string imagePath = null)
 	{
-		Shares.Add(new Post { text = text, url = url, imagePath = imagePath });
+		Shares.Add(new Post { text = text, imagePath = imagePath });
 		Debug.Log(string.Format("[Share] {0} | url {1} | image {2}", text, url, imagePath));
 	}
 }

@@ -1,11 +1,10 @@
-// Stands in for the unity-webview plugin's WebViewObject: keeps its URL, margins and visibility.
+// Stands in for the unity-webview plugin's WebViewObject: keeps its URL and visibility.
 using UnityEngine;
 
 public class WebViewObject : MonoBehaviour
 {
 	public string Url;
 	public bool Visible;
-	public int[] Margins = new int[4];
 
 	public void Init()
 	{
@@ -20,7 +19,6 @@ public class WebViewObject : MonoBehaviour
 
 	public void SetMargins(int left, int top, int right, int bottom)
 	{
-		Margins = new[] { left, top, right, bottom };
 		Debug.Log(string.Format("[WebView] margins {0} {1} {2} {3}", left, top, right, bottom));
 	}
 
@@ -28,10 +26,5 @@ public class WebViewObject : MonoBehaviour
 	{
 		Visible = visible;
 		Debug.Log("[WebView] " + (visible ? "shown" : "hidden") + " " + Url);
-	}
-
-	void OnDestroy()
-	{
-		Debug.Log("[WebView] closed " + Url);
 	}
 }

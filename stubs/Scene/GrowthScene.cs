@@ -34,7 +34,6 @@ namespace Scene
 			Make.Set(result, "levelUpResultSceneAnimation", animator);
 			Make.Set(result, "characterSprite", Make.Child<UI2DSprite>(story.growUpResultScene, "CharacterSprite"));
 			Make.Set(result, "characterNameLabel", Make.Label(story.growUpResultScene, "CharacterNameLabel"));
-			Make.Set(result, "templateLabel", Make.Label(story.growUpResultScene, "TemplateLabel", "昇進！"));
 			Make.Trigger(story.growUpResultScene, "ResultWindow", result.TapWindow);
 		}
 

@@ -17,6 +17,9 @@ namespace Scene
 			Make.Set(gui, "expGauge", Make.Child<UISprite>(gui.gameObject, "ExpGauge"));
 			Make.Set(gui, "arrestCountLabel", Make.Label(gui.gameObject, "ArrestCountLabel"));
 
+			GameObject analytics = Make.Node("GAManager", root);
+			Make.Set(analytics.AddComponent<GAManager>(), "googleAnalytics", analytics.AddComponent<CGoogleAnalytics>());
+
 			GameObject game = Make.Node("GameManager", root);
 			Make.Set(game.AddComponent<GameManager>(), "expGaugeController", game.AddComponent<ExpGaugeController>());
 			Make.Child<MainGameViewManager>(root, "MainGameViewManager");

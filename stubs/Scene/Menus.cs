@@ -32,21 +32,13 @@ namespace Scene
 			Make.Button(top, "FoodShopBtn", menue.OnClickFoodShop);
 			Make.Button(top, "FoodNumberShopBtn", menue.OnClickFoodNumberShop);
 			Make.Button(top, "BackBtn", menue.OnClickBack);
-			Make.Button(top, "CloseBtn", menue.OnClickClose);
 
-			GameObject eventShop = Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EventShop).resourcePath);
-			EventShopManager eventShopManager = eventShop.AddComponent<EventShopManager>();
-			ShopList(eventShopManager);
-			Make.Button(eventShop, "BackBtn", eventShopManager.OnClickBack);
-			Make.Button(eventShop, "CloseBtn", eventShopManager.OnClickClose);
+			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EventShop).resourcePath).AddComponent<EventShopManager>());
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EvidenceShop).resourcePath).AddComponent<EvidenceShopManager>());
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.FoodShop).resourcePath).AddComponent<FoodShopManager>());
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.FoodNumberShop).resourcePath).AddComponent<FoodNumberShopManager>());
 
-			GameObject webView = Host.Prefab(WebViewPrefab);
-			WebViewController controller = webView.AddComponent<WebViewController>();
-			controller.bounds = new WebViewController.Bounds();
-			controller.margins = new WebViewController.Margins();
+			Host.Prefab(WebViewPrefab).AddComponent<WebViewController>().margins = new WebViewController.Margins();
 		}
 
 		static void PowerUpScreens(GameObject root)
@@ -76,7 +68,6 @@ namespace Scene
 			screen.currentDP = Make.Label(go, "DP").gameObject;
 			GameObject scrollView = Make.Node("ScrollView", go);
 			scrollView.AddComponent<UIScrollView>();
-			Make.Set(screen, "menuScene", manager);
 			Make.Set(screen, "scrollView", scrollView);
 			Make.Set(screen, "grid", Make.Child<UIGrid>(scrollView, "Grid").gameObject);
 			GameObject template = Make.Hidden(name + "Item", go);
@@ -143,7 +134,6 @@ namespace Scene
 			PurchaseSceneManager manager = go.AddComponent<PurchaseSceneManager>();
 
 			PurchaseController screen = Make.Hidden("Purchase", go).AddComponent<PurchaseController>();
-			screen.menuScene = manager;
 			screen.scrollView = Make.Node("ScrollView", screen.gameObject);
 			screen.scrollView.AddComponent<UIScrollView>();
 			screen.grid = Make.Child<UIGrid>(screen.scrollView, "Grid").gameObject;
@@ -185,10 +175,8 @@ namespace Scene
 			Make.Button(license.gameObject, "CloseBtn", license.CloseMenue_);
 
 			CreditSceneController credit = Make.Hidden("Credit", go).AddComponent<CreditSceneController>();
-			credit.menuScene = manager;
 			credit.scrollView = Make.Node("ScrollView", credit.gameObject);
 			credit.scrollView.AddComponent<UIScrollView>();
-			Make.Button(credit.scrollView, "Window", credit.OnClickWindow);
 			Make.Button(credit.gameObject, "BackBtn", manager.PrevMenue);
 			Make.Button(credit.gameObject, "CloseBtn", manager.CloseMenue);
 
@@ -205,7 +193,6 @@ namespace Scene
 		{
 			GameObject go = Make.Node("DebugScene", root);
 			DebugSceneManager screen = go.AddComponent<DebugSceneManager>();
-			screen.growUpBtn = Make.Button(go, "GrowUpBtn", screen.OnClickGrowUpBtn).gameObject;
 			screen.scrollView = Make.Node("ScrollView", go);
 			screen.scrollView.AddComponent<UIScrollView>();
 			screen.grid = Make.Child<UIGrid>(screen.scrollView, "Grid").gameObject;

@@ -16,6 +16,13 @@ namespace Scene
 		public static void Build()
 		{
 			GameObject root = Common.Root(Scenes.Title);
+			// The managers kept across scenes (DontDestroyOnLoad): the game's first scene brings them.
+			Make.Child<Fader>(null, "Fader");
+			Make.Child<NetworkManager>(null, "NetworkManager");
+			Make.Child<PurchaseManager>(null, "PurchaseManager");
+			Make.Child<FelloPush>(null, "FelloPushManager").gameObject.AddComponent<FelloPushManager>();
+			Make.Child<AdfurikunUtility>(null, "AdsManager").gameObject.AddComponent<AdsManager>();
+
 			TitleSceneController controller = Make.Child<TitleSceneController>(root, "TitleSceneController");
 
 			// ReplayScene shows its disabled labels in turn; their typewriters type them

@@ -3,7 +3,7 @@
 // Scene API (stand-in only):
 //   AddTimedState(string state, float seconds)
 //       the state is reached `seconds` of game time after the Animator's object becomes active.
-//   AddBoolState(string parameter, bool value, string state, float seconds = 0)
+//   AddBoolState(string parameter, bool value, string state, float seconds)
 //       the state is reached `seconds` after SetBool(parameter, value); setting the other value takes it back.
 // The current state is the one reached last ("Entry" before any). Its clock runs with scaled time while the object
 // is active and the Animator enabled, and starts again (states and parameters too) each time the object is activated.
@@ -17,7 +17,7 @@ namespace UnityEngine
 		readonly string m_Name;
 		internal AnimatorStateInfo(string name) { m_Name = name; }
 
-		public bool IsName(string name) { return name == m_Name || name == "Base Layer." + m_Name; }
+		public bool IsName(string name) { return name == m_Name; }
 	}
 
 	public sealed class Animator : Behaviour
@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		public void AddTimedState(string state, float seconds) { m_Rules.Add(new Rule { state = state, seconds = seconds, reachedAt = seconds }); }
 
-		public void AddBoolState(string parameter, bool value, string state, float seconds = 0f)
+		public void AddBoolState(string parameter, bool value, string state, float seconds)
 		{
 			m_Rules.Add(new Rule { state = state, parameter = parameter, value = value, seconds = seconds });
 		}
@@ -44,7 +44,7 @@ namespace UnityEngine
 		public void SetBool(string name, bool value)
 		{
 			foreach (Rule r in m_Rules)
-				if (r.parameter == name) r.reachedAt = r.value == value ? (r.reachedAt >= 0f ? r.reachedAt : m_Clock + r.seconds) : -1f;
+				if (r.parameter == name) r.reachedAt = r.value == value ? m_Clock + r.seconds : -1f;
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -25,14 +25,9 @@ namespace UnityEngine
 			return path;
 		}
 
-		// The host may set it (a test of the offline path); ReachableViaLocalAreaNetwork after Host.Reset.
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
-		internal static void ResetFromEnvironment()
-		{
-			s_Persistent = s_Cache = null;
-			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		}
+		internal static void ResetFromEnvironment() { s_Persistent = s_Cache = null; }
 
 		// Everything but the DontDestroyOnLoad objects goes, and the scene registered with Host.RegisterScene is built
 		// (at the end of the frame, or at once when called outside a frame).

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public sealed class AudioClip : Object
 	{
-		public float length { get; internal set; } = 1f;
+		public float length { get { return 1f; } }
 	}
 
 	public sealed class AudioSource : Behaviour

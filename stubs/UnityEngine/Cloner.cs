@@ -14,14 +14,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original)
 		{
-			GameObject root = original as GameObject ?? (original as Component)?.m_GameObject;
-			if (root == null)
-			{
-				Object copy = original.ShallowCopy();
-				copy.SetName(original.GetName() + "(Clone)");
-				return copy;
-			}
-
+			GameObject root = original as GameObject ?? ((Component)original).m_GameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<(Component, Component)>();
 			GameObject clone = CreateTree(root, null, map, pairs);
@@ -35,7 +28,7 @@ namespace UnityEngine
 		// New objects and components (constructors run, no lifecycle yet), linked as the original.
 		static GameObject CreateTree(GameObject src, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs)
 		{
-			var go = new GameObject(src.GetName()) { tag = src.tag, layer = src.layer };
+			var go = new GameObject(src.GetName()) { tag = src.tag };
 			go.m_ActiveSelf = src.m_ActiveSelf;
 			Transform t = go.m_Transform;
 			t.localPosition = src.m_Transform.localPosition;
@@ -45,7 +38,7 @@ namespace UnityEngine
 			map[src.m_Transform] = t;
 			foreach (Component c in src.m_Components)
 			{
-				if (c is Transform || c.m_Destroyed) continue;
+				if (c is Transform) continue;
 				var nc = (Component)Activator.CreateInstance(c.GetType(), true);
 				nc.m_GameObject = go;
 				go.m_Components.Add(nc);
@@ -117,8 +110,7 @@ namespace UnityEngine
 		static bool IsPlainSerializable(Type type)
 		{
 			if (type.Assembly == s_StandIns) return true;
-			string asm = type.Assembly.GetName().Name;
-			return type.IsDefined(typeof(SerializableAttribute), false) && !(asm.StartsWith("System") || asm == "mscorlib" || asm == "netstandard");
+			return type.IsDefined(typeof(SerializableAttribute), false) && !type.Assembly.GetName().Name.StartsWith("System");
 		}
 
 		// A delegate on an object of the hierarchy now calls the copy.

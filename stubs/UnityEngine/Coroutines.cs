@@ -10,15 +10,14 @@ namespace UnityEngine
 		static readonly List<Coroutine> s_Running = new List<Coroutine>();
 
 		// Runs the routine at once up to its first yield, like Unity.
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
-			if (routine == null) return null;
 			if (owner.m_Destroyed || !owner.m_GameObject.m_Live || !owner.m_GameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.m_GameObject.GetName() + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var c = new Coroutine { owner = owner, routine = routine };
 			s_Running.Add(c);
 			Step(c);
 			return c;
@@ -64,7 +63,7 @@ namespace UnityEngine
 				object y = c.routine.Current;
 				c.waitFrame = Time.frameCount;
 				if (y is IEnumerator nested && !(y is Coroutine))
-					y = Start(c.owner, nested, null);
+					y = Start(c.owner, nested);
 				if (y is Coroutine child)
 				{
 					if (child.finished) continue;

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
 	public static class GUI
 	{
-		public static Color color = Color.white;
+		public static Color color;
 
 		public static void DrawTexture(Rect position, Texture image) { }
 	}

@@ -2,11 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> m_Components = new List<Component>();
@@ -17,7 +16,6 @@ namespace UnityEngine
 		internal bool m_Live;               // in the scene (not an asset, not destroyed)
 
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 
@@ -28,11 +26,6 @@ namespace UnityEngine
 			m_Transform.m_GameObject = this;
 			m_Components.Add(m_Transform);
 			Lifecycle.Register(this);
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		public GameObject gameObject { get { return this; } }
@@ -61,41 +54,23 @@ namespace UnityEngine
 			else if (before && !after) Lifecycle.Deactivate(this);
 		}
 
-		public Component AddComponent(Type type)
+		public T AddComponent<T>() where T : Component
 		{
-			if (type == typeof(Transform)) return m_Transform;
-			var c = (Component)Activator.CreateInstance(type, true);
+			var c = (T)Activator.CreateInstance(typeof(T), true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			if (activeInHierarchy) Lifecycle.ActivateComponent(c);
 			return c;
 		}
 
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_Components)
-				if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
-		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-
-		public Component GetComponent(string type) { return m_Components.FirstOrDefault(c => c.GetType().Name == type); }
-
-		public Component[] GetComponents(Type type) { return m_Components.Where(type.IsInstanceOfType).ToArray(); }
+		public T GetComponent<T>() { return m_Components.OfType<T>().FirstOrDefault(); }
 
 		public T[] GetComponents<T>() { return m_Components.OfType<T>().ToArray(); }
 
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-
-		public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 
 		// This object and its descendants, depth first; inactive ones only with includeInactive.
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			var result = new List<T>();
 			foreach (GameObject go in m_Transform.Subtree())
@@ -103,34 +78,22 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+		// Calls the method of that name (any visibility) on every MonoBehaviour of this object, with value when it takes one.
+		public void SendMessage(string methodName, object value)
 		{
-			return GetComponentsInChildren<Component>(includeInactive).Where(type.IsInstanceOfType).ToArray();
+			foreach (Component c in m_Components.ToArray())
+			{
+				if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
+				Type t = mb.GetType();
+				MethodInfo m = Lifecycle.FindMethod(t, methodName, value != null) ?? Lifecycle.FindMethod(t, methodName, value == null);
+				if (m != null) Lifecycle.Invoke(m, mb, m.GetParameters().Length == 1 ? new[] { value } : null);
+			}
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				if (t.m_GameObject.activeInHierarchy)
-					foreach (Component c in t.m_GameObject.m_Components)
-						if (c is T found) return found;
-			return default(T);
-		}
-
-		public bool CompareTag(string tag) { return this.tag == tag; }
-
-		// Calls the method of that name (any visibility) on every MonoBehaviour of this object.
-		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
-
-		// An active object by name, or by path ("Parent/Child", "/Root/Child").
+		// An active object by name, or by path ("Parent/Child").
 		public static GameObject Find(string name)
 		{
-			if (string.IsNullOrEmpty(name)) return null;
-			bool rooted = name.StartsWith("/");
-			string[] parts = name.Trim('/').Split('/');
+			string[] parts = name.Split('/');
 			foreach (GameObject go in Lifecycle.LiveObjects())
 			{
 				if (!go.activeInHierarchy || go.GetName() != parts[parts.Length - 1]) continue;
@@ -141,7 +104,7 @@ namespace UnityEngine
 					t = t.m_Parent;
 					ok = t != null && t.m_GameObject.GetName() == parts[i];
 				}
-				if (ok && (!rooted || t.m_Parent == null)) return go;
+				if (ok) return go;
 			}
 			return null;
 		}

@@ -81,7 +81,6 @@ namespace UnityEngine
 			Debug.ResetFromEnvironment();
 			Application.ResetFromEnvironment();
 			WWW.ResetClient();
-			Resources.Clear();
 			PlayerPrefs.Load();
 		}
 

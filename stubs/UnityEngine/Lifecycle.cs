@@ -40,8 +40,8 @@ namespace UnityEngine
 			var key = (type, name, oneParameter ? 1 : 0);
 			if (s_Methods.TryGetValue(key, out MethodInfo found)) return found;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-			for (Type t = type; found == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-				found = t.GetMethods(flags).FirstOrDefault(m => m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == key.Item3);
+			for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
+				found = t.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == key.Item3);
 			s_Methods[key] = found;
 			return found;
 		}
@@ -56,8 +56,7 @@ namespace UnityEngine
 		internal static object Invoke(MethodInfo m, object target, object[] args)
 		{
 			try { return m.Invoke(target, args); }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-			catch (ArgumentException e) { Debug.LogException(e); }
+			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			return null;
 		}
 
@@ -157,7 +156,7 @@ namespace UnityEngine
 		internal static void RunAll(string method)
 		{
 			foreach (MonoBehaviour mb in Behaviours())
-				if (Runs(mb) && FindMethod(mb.GetType(), method, false) != null) Call(mb, method);
+				if (Runs(mb)) Call(mb, method);
 		}
 
 		// One physics step: each body moves by its velocity.
@@ -185,15 +184,7 @@ namespace UnityEngine
 
 		// --- destroy ---
 
-		internal static void QueueDestroy(Object obj)
-		{
-			if (obj is GameObject go && go.m_IsAsset || obj is Component c && c.m_GameObject.m_IsAsset)
-			{
-				Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-				return;
-			}
-			if (!s_PendingDestroy.Contains(obj)) s_PendingDestroy.Add(obj);
-		}
+		internal static void QueueDestroy(Object obj) { s_PendingDestroy.Add(obj); }
 
 		internal static void ProcessDestroys()
 		{
@@ -223,23 +214,22 @@ namespace UnityEngine
 					if (g.m_Live) { g.m_Live = false; s_Objects.Remove(g); }
 				}
 			}
-			else if (obj is Transform)
-				Debug.LogError("Can't destroy Transform component. Destroy the GameObject instead.");
-			else if (obj is Component comp)
+			else
 			{
+				var comp = (Component)obj;
 				if (comp is MonoBehaviour mb) EndBehaviour(mb);
 				comp.m_GameObject.m_Components.Remove(comp);
 				comp.m_Destroyed = true;
 			}
-			else obj.m_Destroyed = true;
 		}
 
 		static void EndBehaviour(MonoBehaviour mb)
 		{
-			Coroutines.StopAll(mb);
-			if (!mb.m_GameObject.m_Live) return;
-			Disable(mb);
-			if (mb.m_Awoken) Call(mb, "OnDestroy");
+			if (mb.m_GameObject.m_Live)
+			{
+				Disable(mb);
+				if (mb.m_Awoken) Call(mb, "OnDestroy");
+			}
 			Coroutines.StopAll(mb);
 		}
 
@@ -267,40 +257,10 @@ namespace UnityEngine
 		{
 			s_Deferring++;
 			try { build(); }
-			catch (Exception e) { Debug.LogException(e); }
 			finally { s_Deferring--; }
 			if (s_Deferring == 0)
 				foreach (GameObject go in LiveObjects())
 					if (go.m_Transform.m_Parent == null) Activate(go);
-		}
-	}
-
-	// SendMessage: the method of that name on each MonoBehaviour of the object, private ones included.
-	internal static class Messages
-	{
-		internal static void Send(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in go.m_Components.ToArray())
-			{
-				if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
-				Type t = mb.GetType();
-				MethodInfo one = Lifecycle.FindMethod(t, name, true);
-				MethodInfo none = Lifecycle.FindMethod(t, name, false);
-				if (one != null && value != null && !one.GetParameters()[0].ParameterType.IsInstanceOfType(value)) one = null;
-				MethodInfo m = hasValue ? one ?? none : none ?? one;
-				if (m == null) continue;
-				received = true;
-				object[] args = null;
-				if (m.GetParameters().Length == 1)
-				{
-					Type pt = m.GetParameters()[0].ParameterType;
-					args = new[] { value ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
-				}
-				Lifecycle.Invoke(m, mb, args);
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 	}
 }

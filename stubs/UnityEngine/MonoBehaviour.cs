@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		internal bool m_Awoken, m_Started, m_OnEnableCalled;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
@@ -16,18 +16,9 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = Lifecycle.FindMethod(GetType(), methodName, value != null);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, args), methodName);
+			return Coroutines.Start(this, (IEnumerator)m.Invoke(this, value != null ? new[] { value } : null));
 		}
 
 		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.routine == routine); }
-		public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.methodName == methodName); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
-		public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 	}
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: UnityEngine.Object, the base of every engine object (names, destroyed == null, Instantiate, Destroy, Find).
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,7 +18,7 @@ namespace UnityEngine
 		internal virtual string GetName() { return m_Name; }
 		internal virtual void SetName(string value) { m_Name = value ?? ""; }
 
-		internal void CheckAlive()
+		void CheckAlive()
 		{
 			if (m_Destroyed)
 				throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.");
@@ -36,8 +35,6 @@ namespace UnityEngine
 
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-		public static implicit operator bool(Object o) { return !IsNull(o); }
-
 		public override bool Equals(object other)
 		{
 			if (other == null) return IsNull(this);
@@ -46,20 +43,8 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return base.GetHashCode(); }
 
-		public override string ToString() { return m_Destroyed ? "null" : GetName() + " (" + GetType().FullName + ")"; }
-
-		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
-		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-
-		// A GameObject or a Component: clones the whole hierarchy (see Cloner); a ScriptableObject: a member-wise copy.
-		public static Object Instantiate(Object original)
-		{
-			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			return Cloner.Clone(original);
-		}
-
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
+		// Clones the whole hierarchy of a GameObject or a Component (see Cloner).
+		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
 		// Destroyed at the end of the frame (Host.Frame), with OnDisable and OnDestroy.
 		public static void Destroy(Object obj)
@@ -68,37 +53,17 @@ namespace UnityEngine
 			Lifecycle.QueueDestroy(obj);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj)) return;
-			Lifecycle.DestroyNow(obj);
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			if (IsNull(target)) return;
-			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-			if (go != null) go.transform.root.gameObject.m_DontDestroyOnLoad = true;
-		}
+		public static void DontDestroyOnLoad(GameObject target) { target.transform.root.gameObject.m_DontDestroyOnLoad = true; }
 
 		// The first component of that type on an active object (disabled components count).
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-		public static Object[] FindObjectsOfType(Type type)
+		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			var found = new List<Object>();
+			var found = new List<T>();
 			foreach (GameObject go in Lifecycle.LiveObjects())
-			{
-				if (!go.activeInHierarchy) continue;
-				if (type.IsAssignableFrom(typeof(GameObject))) found.Add(go);
-				foreach (Component c in go.m_Components)
-					if (type.IsInstanceOfType(c) && !c.m_Destroyed) found.Add(c);
-			}
+				if (go.activeInHierarchy) found.AddRange(go.m_Components.OfType<T>());
 			return found.ToArray();
 		}
-
-		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 	}
 }

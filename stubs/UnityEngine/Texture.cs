@@ -1,12 +1,11 @@
-// Stand-in for the Unity engine: Texture, Texture2D (pixels in memory, a real PNG from EncodeToPNG), TextureFormat and Sprite.
-using System;
+// Stand-in for the Unity engine: Texture, Texture2D (black, as nothing is drawn; a real PNG from EncodeToPNG), TextureFormat and Sprite.
 using System.IO;
 using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture : Object
 	{
@@ -16,59 +15,26 @@ namespace UnityEngine
 
 	public class Sprite : Object { }
 
+	// Nothing is drawn headless, so every pixel stays black.
 	public class Texture2D : Texture
 	{
-		readonly Color[] m_Pixels;
-		readonly TextureFormat m_Format;
-
-		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
-
-		// A new texture is white; rows run from the bottom (y = 0) up, as in Unity.
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 			this.width = width;
 			this.height = height;
-			m_Format = format;
-			m_Pixels = new Color[width * height];
-			Array.Fill(m_Pixels, Color.white);
 		}
 
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = color;
-		}
-
+		public void SetPixel(int x, int y, Color color) { }
 
 		public void Apply() { }
 
-		// Copies the given screen rectangle to (destX, destY); nothing is drawn headless, so the screen is black.
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps)
-		{
-			for (int y = 0; y < (int)source.height; y++)
-				for (int x = 0; x < (int)source.width; x++)
-					SetPixel(destX + x, destY + y, Color.black);
-		}
+		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
 
-		// 8-bit RGB (RGB24) or RGBA, unfiltered rows, zlib-compressed.
+		// 8-bit RGB, unfiltered rows, zlib-compressed.
 		public byte[] EncodeToPNG()
 		{
-			bool alpha = m_Format != TextureFormat.RGB24;
-			int channels = alpha ? 4 : 3;
-			var raw = new MemoryStream();
-			for (int y = height - 1; y >= 0; y--)
-			{
-				raw.WriteByte(0);
-				for (int x = 0; x < width; x++)
-				{
-					Color c = m_Pixels[y * width + x];
-					raw.WriteByte(ToByte(c.r));
-					raw.WriteByte(ToByte(c.g));
-					raw.WriteByte(ToByte(c.b));
-					if (alpha) raw.WriteByte(ToByte(c.a));
-				}
-			}
 			var compressed = new MemoryStream();
-			using (var z = new ZLibStream(compressed, CompressionLevel.Optimal, true)) raw.WriteTo(z);
+			using (var z = new ZLibStream(compressed, CompressionLevel.Optimal, true)) z.Write(new byte[(width * 3 + 1) * height]);
 
 			var png = new MemoryStream();
 			png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
@@ -76,14 +42,12 @@ namespace UnityEngine
 			WriteInt(header, 0, width);
 			WriteInt(header, 4, height);
 			header[8] = 8;
-			header[9] = (byte)(alpha ? 6 : 2);
+			header[9] = 2;
 			WriteChunk(png, "IHDR", header);
 			WriteChunk(png, "IDAT", compressed.ToArray());
 			WriteChunk(png, "IEND", new byte[0]);
 			return png.ToArray();
 		}
-
-		static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp01(f) * 255f); }
 
 		static void WriteInt(byte[] buffer, int offset, int value)
 		{
@@ -107,23 +71,15 @@ namespace UnityEngine
 			s.Write(crc);
 		}
 
-		static uint[] s_CrcTable;
-
 		static uint Crc32(byte[] data)
 		{
-			if (s_CrcTable == null)
-			{
-				s_CrcTable = new uint[256];
-				for (uint n = 0; n < 256; n++)
-				{
-					uint c = n;
-					for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
-					s_CrcTable[n] = c;
-				}
-			}
 			uint crc = 0xFFFFFFFFu;
-			foreach (byte b in data) crc = s_CrcTable[(crc ^ b) & 0xFF] ^ (crc >> 8);
-			return crc ^ 0xFFFFFFFFu;
+			foreach (byte b in data)
+			{
+				crc ^= b;
+				for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320u ^ (crc >> 1) : crc >> 1;
+			}
+			return ~crc;
 		}
 	}
 }

@@ -8,12 +8,10 @@ namespace UnityEngine
 		internal static bool s_InFixedUpdate;
 
 		public static float time { get { return (float)s_Time; } }
-		public static float unscaledTime { get { return (float)s_Unscaled; } }
 
 		// Inside FixedUpdate this is the fixed step, like Unity.
-		public static float deltaTime { get { return s_InFixedUpdate ? fixedDeltaTime : s_DeltaTime; } }
-		public static float unscaledDeltaTime { get { return frameCount == 0 ? 0f : Host.FrameTime; } }
-		public static float fixedDeltaTime { get { return Host.FrameTime; } }
+		public static float deltaTime { get { return s_InFixedUpdate ? Host.FrameTime : s_DeltaTime; } }
+		public static float unscaledDeltaTime { get { return Host.FrameTime; } }
 
 		// Advances with the frames (unscaled), not with the wall clock, so runs are repeatable.
 		public static float realtimeSinceStartup { get { return (float)s_Unscaled; } }

@@ -14,10 +14,28 @@ namespace UnityEngine
 
 		internal Transform() { }
 
+		// Like Unity: the world position and scale stay; moving under an inactive parent runs OnDisable, out of it OnEnable.
 		public Transform parent
 		{
 			get { return m_Parent; }
-			set { SetParent(value, true); }
+			set
+			{
+				if (value == m_Parent) return;
+				Vector3 worldPos = position, worldScale = lossyScale;
+				bool wasActive = m_GameObject.activeInHierarchy;
+				if (m_Parent != null) m_Parent.m_Children.Remove(this);
+				m_Parent = value;
+				if (value != null)
+				{
+					value.m_Children.Add(this);
+					if (value.m_GameObject.m_IsAsset && !m_GameObject.m_IsAsset) Lifecycle.MakeAsset(m_GameObject);
+				}
+				position = worldPos;
+				if (m_Parent != null) localScale = Divide(worldScale, m_Parent.lossyScale);
+				bool isActive = m_GameObject.activeInHierarchy;
+				if (!wasActive && isActive) Lifecycle.Activate(m_GameObject);
+				else if (wasActive && !isActive) Lifecycle.Deactivate(m_GameObject);
+			}
 		}
 
 		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
@@ -28,48 +46,10 @@ namespace UnityEngine
 		public Vector3 position
 		{
 			get { return m_Parent == null ? localPosition : m_Parent.position + Vector3.Scale(m_Parent.lossyScale, localPosition); }
-			set { localPosition = m_Parent == null ? value : Divide(value - m_Parent.position, m_Parent.lossyScale, localPosition); }
+			set { localPosition = m_Parent == null ? value : Divide(value - m_Parent.position, m_Parent.lossyScale); }
 		}
 
-		static Vector3 Divide(Vector3 v, Vector3 by, Vector3 fallback)
-		{
-			return new Vector3(by.x != 0f ? v.x / by.x : fallback.x, by.y != 0f ? v.y / by.y : fallback.y, by.z != 0f ? v.z / by.z : fallback.z);
-		}
-
-		// Like Unity: the world position and scale stay; moving under an inactive parent runs OnDisable, out of it OnEnable.
-		public void SetParent(Transform newParent, bool worldPositionStays)
-		{
-			if (newParent == m_Parent) return;
-			if (newParent != null && newParent.IsChildOf(this))
-			{
-				Debug.LogError("Cannot make " + GetName() + " a child of its own descendant");
-				return;
-			}
-			Vector3 worldPos = position, worldScale = lossyScale;
-			bool wasActive = m_GameObject.activeInHierarchy;
-			if (m_Parent != null) m_Parent.m_Children.Remove(this);
-			m_Parent = newParent;
-			if (newParent != null)
-			{
-				newParent.m_Children.Add(this);
-				if (newParent.m_GameObject.m_IsAsset && !m_GameObject.m_IsAsset) Lifecycle.MakeAsset(m_GameObject);
-			}
-			if (worldPositionStays)
-			{
-				position = worldPos;
-				if (m_Parent != null) localScale = Divide(worldScale, m_Parent.lossyScale, localScale);
-			}
-			bool isActive = m_GameObject.activeInHierarchy;
-			if (!wasActive && isActive) Lifecycle.Activate(m_GameObject);
-			else if (wasActive && !isActive) Lifecycle.Deactivate(m_GameObject);
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.m_Parent)
-				if (t == parent) return true;
-			return false;
-		}
+		static Vector3 Divide(Vector3 v, Vector3 by) { return new Vector3(v.x / by.x, v.y / by.y, v.z / by.z); }
 
 		public int childCount { get { return m_Children.Count; } }
 

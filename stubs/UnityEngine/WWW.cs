@@ -19,8 +19,6 @@ namespace UnityEngine
 		readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
 		string m_Text = "", m_Error;
 
-		public WWW(string url) : this(url, null, null) { }
-
 		// GET without postData, else a POST of it; headers are sent with the request.
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
@@ -30,16 +28,7 @@ namespace UnityEngine
 				request.Content = new ByteArrayContent(postData);
 				request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
 			}
-			if (headers != null)
-				foreach (var h in headers)
-				{
-					if (request.Content != null && h.Key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
-					{
-						request.Content.Headers.Remove(h.Key);
-						request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-					}
-					else request.Headers.TryAddWithoutValidation(h.Key, h.Value);
-				}
+			foreach (var h in headers) request.Headers.TryAddWithoutValidation(h.Key, h.Value);
 			m_Task = Send(request);
 			s_Pending.Add(this);
 		}
@@ -69,13 +58,13 @@ namespace UnityEngine
 			if (!isDone) m_Cancel.Cancel();
 		}
 
-		// http_proxy (or HTTP_PROXY) read when the client is made: at first use and again after Host.Reset.
+		// http_proxy read when the client is made: at first use and again after Host.Reset.
 		static HttpClient Client
 		{
 			get
 			{
 				if (s_Client != null) return s_Client;
-				string proxy = Environment.GetEnvironmentVariable("http_proxy") ?? Environment.GetEnvironmentVariable("HTTP_PROXY");
+				string proxy = Environment.GetEnvironmentVariable("http_proxy");
 				var handler = new HttpClientHandler();
 				if (!string.IsNullOrEmpty(proxy)) handler.Proxy = new WebProxy(proxy);
 				return s_Client = new HttpClient(handler);
@@ -92,10 +81,7 @@ namespace UnityEngine
 		internal static void WaitForPending(float seconds)
 		{
 			s_Pending.RemoveAll(w => w.isDone);
-			if (s_Pending.Count == 0) return;
-			try { Task.WaitAll(s_Pending.Select(w => w.m_Task).ToArray(), TimeSpan.FromSeconds(seconds)); }
-			catch (AggregateException) { }
-			s_Pending.RemoveAll(w => w.isDone);
+			Task.WaitAll(s_Pending.Select(w => w.m_Task).ToArray(), TimeSpan.FromSeconds(seconds));
 		}
 	}
 
@@ -107,7 +93,7 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value)
 		{
 			if (m_Body.Length > 0) m_Body.Append('&');
-			m_Body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
+			m_Body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value));
 		}
 
 		public byte[] data { get { return Encoding.UTF8.GetBytes(m_Body.ToString()); } }
