@@ -93,13 +93,11 @@ namespace UnityEngine
 			map[value] = plain;
 			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					object v = CopyValue(f.GetValue(value), map);
-					f.SetValue(plain, v == Skip ? f.GetValue(value) : v);
-				}
+					f.SetValue(plain, Element(f.GetValue(value), map));
 			return plain;
 		}
 
+		// A copied value, or the item itself where it is not copied.
 		static object Element(object item, Dictionary<object, object> map)
 		{
 			object v = CopyValue(item, map);
