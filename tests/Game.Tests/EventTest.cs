@@ -171,54 +171,49 @@ public class EventTest
 	public void EachTutorialShowsOnceAndTheFlowGoesOn()
 	{
 		var player = new Player().StartMainView();
-		for (int time = 0; time < 2; time++) {
-			if (time == 1) {
-				player.Restart();
-				player.StartMainView();
-			}
-			player.Tap("PowerUpBtn");
+		bool first = true;
+		// The first time, the tutorial shows and what the button opens waits for it to close.
+		void Open(string button, string tutorial, string opened = null)
+		{
+			player.Tap(button);
 			player.Wait(1);
-			Assert.Equal(time == 0 ? "tutorial_power_up" : null, Tutorial());
-			if (time == 0) {
-				Assert.False(Player.IsActive("PowerUpMenue/PowerUp"));
+			Assert.Equal(first ? tutorial : null, Tutorial());
+			if (first) {
+				if (opened != null) {
+					Assert.False(Player.IsActive(opened));
+				}
 				player.Tap("Tutorial");
 				player.Wait(1);
 			}
-			player.Tap("PowerUpMenue/PowerUp/EvidenceShopBtn");
-			player.Wait(1);
-			Assert.Equal(time == 0 ? "tutorial_evidence" : null, Tutorial());
-			if (time == 0) {
-				player.Tap("Tutorial");
-				player.Wait(1);
-			}
+		}
+		void Round()
+		{
+			Open("PowerUpBtn", "tutorial_power_up", "PowerUpMenue/PowerUp");
+			Open("PowerUpMenue/PowerUp/EvidenceShopBtn", "tutorial_evidence");
 			player.Tap("PowerUpMenue/EvidenceShop/CloseBtn");
 			player.Wait(1);
 
-			player.Tap("EventBtn");
-			player.Wait(1);
-			Assert.Equal(time == 0 ? "tutorial_event" : null, Tutorial());
-			if (time == 0) {
-				Assert.False(Player.IsActive("GotoEventModal"));
-				player.Tap("Tutorial");
-				player.Wait(1);
-			}
+			Open("EventBtn", "tutorial_event", "GotoEventModal");
 			player.Tap("GotoEventCancelBtn");
 			player.Wait(1);
 
 			// The fever one stops time while it shows.
-			for (int i = 0; i < 60 && !Player.IsActive("PoliceWomanLayer/PoliceWoman"); i++) {
-				player.Wait(1);
-			}
+			Player.WaitFor(() => Player.IsActive("PoliceWomanLayer/PoliceWoman"), 60);
 			player.Tap("PoliceWomanLayer/PoliceWoman");
 			player.Wait(1);
-			Assert.Equal(time == 0 ? "tutorial_fever" : null, Tutorial());
-			Assert.Equal(time == 0 ? 0f : 1f, Time.timeScale);
-			if (time == 0) {
+			Assert.Equal(first ? "tutorial_fever" : null, Tutorial());
+			Assert.Equal(first ? 0f : 1f, Time.timeScale);
+			if (first) {
 				player.Tap("Tutorial");
 			}
 			Assert.Equal(1f, Time.timeScale);
 			Assert.True(Player.IsActive("FeverScene"));
 		}
+		Round();
+		first = false;
+		player.Restart();
+		player.StartMainView();
+		Round();
 	}
 
 	[Fact]

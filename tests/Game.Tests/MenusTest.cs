@@ -242,9 +242,7 @@ public class MenusTest
 		var items = GameObject.Find("DebugScene/ScrollView/Grid").transform.Cast<Transform>().Reverse().ToList();
 		Assert.Equal(expected.Count, items.Count);
 		foreach (Transform item in items) {
-			for (int i = 0; i < 60 && !UICamera.touchEnabled; i++) {
-				Host.Frame();
-			}
+			Player.WaitFor(() => UICamera.touchEnabled, 2);
 			arrests = data.arrestValue;
 			exp = data.exp;
 			dp = data.dekaPoint;

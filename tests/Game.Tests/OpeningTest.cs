@@ -34,9 +34,7 @@ public class OpeningTest
 		var player = new Player().StartMainView();
 		player.Tap("Dp100000/Background");
 		player.Tap("UseAllEventPoint/Background");
-		for (int i = 0; i < 300 && PersonalData.playData.userID == "0"; i++) {
-			player.Wait(Host.FrameTime);
-		}
+		Player.WaitFor(() => PersonalData.playData.userID != "0");
 		player.Tap("DataSave/Background");
 		string userId = PersonalData.playData.userID;
 		Assert.NotEqual("0", userId);

@@ -98,6 +98,15 @@ public sealed class Player
 		Host.Frame();
 	}
 
+	/// <summary>Runs frames until done, for at most that much game time, and asserts it came.</summary>
+	public static void WaitFor(Func<bool> done, float seconds = 10)
+	{
+		for (int i = 0; i < seconds / Host.FrameTime && !done(); i++) {
+			Host.Frame();
+		}
+		Assert.True(done());
+	}
+
 	public static bool IsActive(string nameOrPath)
 	{
 		return GameObject.Find(nameOrPath) != null;

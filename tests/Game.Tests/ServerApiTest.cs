@@ -13,14 +13,6 @@ public class ServerApiTest
 		return request;
 	}
 
-	static void WaitFor(Func<bool> done)
-	{
-		for (int i = 0; i < 300 && !done(); i++) {
-			Host.Frame();
-		}
-		Assert.True(done());
-	}
-
 	[Fact]
 	public void GetUserInfoSucceedsFailsAndRefusesASecondRequest()
 	{
@@ -29,13 +21,13 @@ public class ServerApiTest
 		RequestController second = Send(Api.GenerateHeader());
 		Assert.True(second.error);
 		Assert.Equal(RequestController.ErrorType.Exit, second.errorType);
-		WaitFor(() => first.finished);
+		Player.WaitFor(() => first.finished);
 		Assert.False(first.error);
 		Assert.Equal("0", first.apiResult["failed"].ToString());
 		Assert.False(string.IsNullOrEmpty(first.apiResult["user_id"].ToString()));
 
 		RequestController noUuid = Send(new Dictionary<string, string>());
-		WaitFor(() => noUuid.finished);
+		Player.WaitFor(() => noUuid.finished);
 		Assert.Equal(RequestController.ErrorType.ApiFailed, noUuid.errorType);
 		Assert.Equal(Api.FailedCode.UndefinedUuId, noUuid.apiFailedCode);
 		Assert.Equal("3", noUuid.errorCode);
@@ -48,7 +40,7 @@ public class ServerApiTest
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
 		player.Restart();
 		RequestController request = Send(Api.GenerateHeader());
-		WaitFor(() => request.finished);
+		Player.WaitFor(() => request.finished);
 		Assert.True(request.error);
 		Assert.Equal(RequestController.ErrorType.TimeOut, request.errorType);
 		Assert.Equal("500", request.errorCode);
@@ -61,7 +53,7 @@ public class ServerApiTest
 		var network = new GameObject("NetworkManager").AddComponent<NetworkManager>();
 		ResponseShopPaymentData answer = null;
 		network.StartCoroutine(network.PostShopPayment("receipt", res => answer = res));
-		WaitFor(() => answer != null);
+		Player.WaitFor(() => answer != null);
 		Assert.Equal("500", answer.status);
 	}
 }
