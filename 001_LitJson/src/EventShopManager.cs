@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class EventShopManager : BaseShopController {
 	
+	public float fadeTime = 0.3f;
+
 	BaseUIState _menueState;
 	public BaseUIState menueState {
 		get {
@@ -47,10 +49,23 @@ public class EventShopManager : BaseShopController {
 		g.GetComponent<EventShopListItem> ().Initialize ( e );
 	}
 
+	protected override void OnDestroy () {
+		base.OnDestroy ();
+		// However the shop goes, its state is closed in MenueController, as the top's is.
+		MenueController.Instance.Close ( menueState );
+	}
+
 	public void OnClickBack() {
+		// As the top's Back: fades to black, destroys the shop while the screen is hidden, then fades back in.
+		Fader.Instance.Fade ( false, Color.black, fadeTime, 0f, () => {
+			NGUITools.Destroy ( gameObject );
+			Fader.Instance.Fade ( true, Color.black, fadeTime, 0f, () => { return; } );
+		});
 	}
 	
 	public void OnClickClose() {
-
+		// The top under the shop closes with it, so no power-up menu stays open.
+		MenueController.Instance.Open ( Menue.RequireMenue(Menue.PowerUp.Top) ).GetComponent<PowerUpMenueController> ().OnClickClose ();
+		OnClickBack ();
 	}
 }

@@ -66,6 +66,6 @@ public class PowerUpMenueController : BaseShopController {
 	}
 	
 	public void OnClickClose() {
-		
+		OnClickBack ();
 	}
 }

@@ -66,6 +66,8 @@ public class Window : MonoBehaviour
 	{
 		WindowOnPassive();
 		BlackScreenOnPassive();
+		// The shrink left the window at 0.1; the next OpenWindow grows it from 0.1 back to this scale.
+		window.transform.localScale = Vector3.one;
 		// Deactivating the root lets the next SetActive(true) reopen the window through OnEnable.
 		transform.gameObject.SetActive(false);
 	}

@@ -1,11 +1,13 @@
 // Stands in for the Android billing plugin jp.co.rendarel.iab.IABPlugin: answers unpaid unless a test set it paid.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using Conversion;
 using UnityEngine;
 
 // Reached through new AndroidJavaClass("jp.co.rendarel.iab.IABPlugin") once the scene registers Instance.
-// Answers go, as the plugin's do, to the object named "NativeBindingObject" (PurchaseManager).
+// Answers go, as the plugin's do, to the object named "NativeBindingObject" (PurchaseManager), on the next frame:
+// the plugin answers later, from the Java side.
 public class IABPlugin : AndroidJavaObject
 {
 	public const string ClassName = "jp.co.rendarel.iab.IABPlugin";
@@ -44,11 +46,17 @@ public class IABPlugin : AndroidJavaObject
 	{
 		Purchases.Add(productId);
 		GameObject receiver = GameObject.Find("NativeBindingObject");
+		receiver.GetComponent<MonoBehaviour>().StartCoroutine(Answer(receiver, productId, payload));
+	}
+
+	IEnumerator Answer(GameObject receiver, string productId, string payload)
+	{
+		yield return null;
 		if (!paid)
 		{
 			Debug.Log("[IAB] purchase " + productId + ": not paid");
 			receiver.SendMessage("StoreKitManager_CallBack_Error", "購入がキャンセルされました。");
-			return;
+			yield break;
 		}
 		orders++;
 		// The form Binding.Purchase reads: the purchase data as a JSON string, and its signature.

@@ -32,8 +32,12 @@ namespace Scene
 			Make.Button(top, "FoodShopBtn", menue.OnClickFoodShop);
 			Make.Button(top, "FoodNumberShopBtn", menue.OnClickFoodNumberShop);
 			Make.Button(top, "BackBtn", menue.OnClickBack);
+			Make.Button(top, "CloseBtn", menue.OnClickClose);
 
-			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EventShop).resourcePath).AddComponent<EventShopManager>());
+			EventShopManager eventShop = Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EventShop).resourcePath).AddComponent<EventShopManager>();
+			ShopList(eventShop);
+			Make.Button(eventShop.gameObject, "BackBtn", eventShop.OnClickBack);
+			Make.Button(eventShop.gameObject, "CloseBtn", eventShop.OnClickClose);
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.EvidenceShop).resourcePath).AddComponent<EvidenceShopManager>());
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.FoodShop).resourcePath).AddComponent<FoodShopManager>());
 			ShopList(Host.Prefab(Menue.RequireMenue(Menue.PowerUp.FoodNumberShop).resourcePath).AddComponent<FoodNumberShopManager>());

@@ -108,9 +108,8 @@ public class EventTest
 		Assert.Contains("購入キャンセル", Player.Answer(true));
 		player.Wait(1);
 		Assert.Equal(0, PersonalData.playData.eventPoint);
+		Assert.True(Player.IsActive("EventPointChargeModal"));
 
-		player.Tap("EventBtn");
-		player.Wait(1);
 		player.Tap("EventPointCancelBtn");
 		player.Wait(1);
 		Assert.False(Player.IsActive("EventPointChargeModal"));

@@ -307,6 +307,9 @@ public class MainViewTest
 		player.Tap("CloseWindowBtn");
 		player.Wait(1.5f);
 		Assert.False(Player.IsActive("InvestigationEventWindow"));
+		player.Tap("WindowBtn");
+		player.Wait(1.5f);
+		Assert.Equal(Vector3.one, GameObject.Find("InvestigationEventWindow/Window").transform.localScale);
 
 		// A receipt left from an unfinished purchase is sent again when the purchase menu opens.
 		PlayerPrefs.SetString("coinReceipt", "{\"purchaseInfo\":\"{}\",\"signature\":\"x\"}");

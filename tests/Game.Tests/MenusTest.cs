@@ -66,9 +66,18 @@ public class MenusTest
 		Assert.Contains("9900", Player.Text("FoodShop_Layer/FoodShop/DP"));
 		Assert.Equal(2, PersonalData.playData.foodLv);
 
-		player.Tap("PowerUp_Top/BackBtn");
+		const string eventRow = "EventShop_Layer/EventShop/ScrollView/Grid/Event_02/";
+		player.Tap(eventRow + "Window");
 		player.Wait(1);
-		Assert.False(Player.IsActive("PowerUp_Top"));
+		Assert.Contains("入手済み", Player.Text(eventRow + "Price"));
+		player.Tap("EventShop/BackBtn");
+		player.Wait(1);
+		Assert.False(Player.IsActive("EventShop"));
+		Assert.True(Player.IsActive("PowerUp_Top"));
+		player.Tap("PowerUp_Top/EventShopBtn");
+		player.Tap("EventShop/CloseBtn");
+		player.Wait(1);
+		Assert.False(Player.IsActive("EventShop") || Player.IsActive("PowerUp_Top"));
 	}
 
 	[Fact]
