@@ -43,12 +43,15 @@ public static class Program
 				Input.acceleration = new Vector3(xyz[0], xyz[1], xyz[2]);
 				break;
 			case "quit":
-				return;
+				Host.Quit();
+				break;
 			default:
 				Console.WriteLine("commands: tap NAME_OR_PATH, wait SECONDS, show NAME, ok, cancel, accel X Y Z, quit");
 				break;
 			}
 		}
+		// quit, Application.Quit or the end of input: the game gets its OnApplicationQuit once.
+		Host.Quit();
 	}
 
 	static void Tap(string name)

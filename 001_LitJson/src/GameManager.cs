@@ -35,6 +35,11 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 		}
 	}
 
+	void OnApplicationQuit () {
+		// 前回の保存から変わったものを終了時に保存する
+		SaveLoad.Save(PersonalData.playData);
+	}
+
 	#region DP・アイテム
 
 	/// <summary>

@@ -35,11 +35,11 @@ namespace UnityEngine
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 
-		// Host.QuitRequested turns true and Host.Run stops.
+		// Host.Quit: OnApplicationQuit, PlayerPrefs written, and Host.Run stops.
 		public static void Quit()
 		{
 			Console.WriteLine("Application.Quit");
-			Host.QuitRequested = true;
+			Host.Quit();
 		}
 	}
 }

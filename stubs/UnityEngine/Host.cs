@@ -67,6 +67,16 @@ namespace UnityEngine
 			for (int i = 0; i < frames && !QuitRequested; i++) Frame();
 		}
 
+		// Application.Quit and the host's end: as Unity does, the live scripts get OnApplicationQuit and PlayerPrefs
+		// are written; once a run, and Host.Run stops.
+		public static void Quit()
+		{
+			if (QuitRequested) return;
+			QuitRequested = true;
+			Lifecycle.RunAll("OnApplicationQuit");
+			PlayerPrefs.Save();
+		}
+
 		// For tests: every object goes (DontDestroyOnLoad ones too), then time, prefabs, the quit flag and the
 		// environment-given settings start over; PlayerPrefs are read again from the persistentDataPath.
 		public static void Reset()

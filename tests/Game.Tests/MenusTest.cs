@@ -145,10 +145,13 @@ public class MenusTest
 		}
 		Assert.Contains("jp.example.game.dp600", posted);
 		Assert.Equal(600, PersonalData.playData.dekaPoint);
-		Assert.False(PlayerPrefs.HasKey("coinReceipt"));
 		var hit = GoogleAnalyticsForApps.Tracked.Single();
 		Assert.Equal("jp.example.game.dp600", hit.action);
 		Assert.Equal(600, hit.value);
+		// The consumed receipt is gone from PlayerPrefs once the game quits.
+		Host.Quit();
+		player.Restart();
+		Assert.False(PlayerPrefs.HasKey("coinReceipt"));
 	}
 
 	// The request head and the body its Content-Length announces.
@@ -211,6 +214,15 @@ public class MenusTest
 		player.Tap("ConfigScene/License/BackBtn");
 		Assert.True(view == null, "the web view is still there");
 		Assert.True(Player.IsActive("ConfigScene/Config"));
+
+		// Switched off, then the game quits: off at the next start, and no reminder scheduled.
+		player.Tap(toggle);
+		Host.Quit();
+		player.Restart();
+		player.StartMainView();
+		Assert.Empty(UnityEngine.Object.FindObjectOfType<FelloPush>().Scheduled);
+		player.Tap("ConfigBtn");
+		Assert.Equal("off", Sprite(toggle));
 	}
 
 	[Fact]
