@@ -113,10 +113,15 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 
 	/// <summary>
 	/// The gauge stops full at requireExp; what is over goes to remaindExp for the next level.
+	/// At the top level it stays full and no growth starts.
 	/// </summary>
 	bool ReachRequireExp () {
 		PlayData data = PersonalData.playData;
 		if (isGrowing || data.exp < PersonalData.requireExp) { return false; }
+		if (data.lv >= PersonalData.maxLv) {
+			data.exp = PersonalData.requireExp;
+			return false;
+		}
 		data.remaindExp += data.exp - PersonalData.requireExp;
 		data.exp = PersonalData.requireExp;
 		isGrowing = true;
@@ -140,21 +145,31 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 		Debug.Log("成長開始: " + stateManager.growthState);
 
 		if (PersonalData.ClearTutorial(TUTORIAL_GROWTH)) {
-			SingletonMonoBehaviour<TutorialSceneManager>.Instance.StartTutorial(TUTORIAL_GROWTH,
-				SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadGrowthView);
+			SingletonMonoBehaviour<TutorialSceneManager>.Instance.StartTutorial(TUTORIAL_GROWTH, LoadGrowthView);
 		} else {
-			SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadGrowthView();
+			LoadGrowthView();
 		}
 	}
 
 	/// <summary>
-	/// Back from the growth scene: a finished growth story levels up; a finished evolution story
-	/// opens the evolution choice. Otherwise a full gauge (saved before a restart) grows now.
+	/// A normal growth levels up here, so the story and the result show the character the player
+	/// becomes; an evolution levels up in EvolutionModal.
+	/// </summary>
+	void LoadGrowthView () {
+		if (stateManager.growthState == GameStateManager.GrowthCondition.Normal) {
+			PersonalData.LevelUp(PersonalData.nextLv);
+		}
+		SingletonMonoBehaviour<LoadLevelManager>.Instance.LoadGrowthView();
+	}
+
+	/// <summary>
+	/// Back from the growth scene: after a growth story the exp left over applies to the new level;
+	/// a finished evolution story opens the evolution choice. Otherwise a full gauge (saved before
+	/// a restart) grows now.
 	/// </summary>
 	void ComeBackFromGrowth () {
 		if (stateManager.isCompleteLevelUpProcess) {
 			stateManager.SwitchIsCompleteLevelUpProcess(false);
-			PersonalData.LevelUp(PersonalData.nextLv);
 			ApplyRemaindExp();
 		} else if (stateManager.isExecuteEvolution) {
 			stateManager.SwitchExecuteEvolution(false);

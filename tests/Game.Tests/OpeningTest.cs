@@ -55,17 +55,34 @@ public class OpeningTest
 		player.Wait(4);
 		player.Tap("Tutorial");
 		player.Wait(2);
-		Assert.True(Player.IsActive("GrowthScene"));
-		Assert.Equal(1, PersonalData.playData.lv);
-		for (int i = 0; i < 8 && !Player.IsActive("GrowthResultScene"); i++) {
+		// 1000 arrests carry through each growth: the result screen shows the character the detective became.
+		foreach (string nickName in new[] { "ヒラ", "ベテラン" }) {
+			Assert.True(Player.IsActive("GrowthScene"));
+			for (int i = 0; i < 8 && !Player.IsActive("GrowthResultScene"); i++) {
+				player.Tap("StoryWindow");
+				player.Wait(1);
+			}
+			player.Wait(3);
+			Assert.Equal(nickName, Player.Text("GrowthResultScene/CharacterNameLabel"));
+			player.Tap("ResultWindow");
+			player.Wait(4);
+		}
+		Assert.Equal(3, PersonalData.playData.lv);
+		Assert.Contains("Hira", PersonalData.playData.myNickNameList);
+
+		// The evolution story, then the last choice: クール at the top level, where the arrests left only fill the gauge.
+		for (int i = 0; i < 8 && Player.IsActive("StoryWindow"); i++) {
 			player.Tap("StoryWindow");
 			player.Wait(1);
 		}
-		player.Wait(3);
-		player.Tap("ResultWindow");
 		player.Wait(2);
-		Assert.Equal(2, PersonalData.playData.lv);
-		Assert.Equal("Hira", PersonalData.characterData.nickNamekey);
-		Assert.Contains("Hira", PersonalData.playData.myNickNameList);
+		player.Tap("Tutorial");
+		player.Wait(1);
+		player.Tap("EvolutionChoiceLastBtn");
+		player.Wait(4);
+		Assert.False(Player.IsActive("GrowthScene"));
+		Assert.Equal(4, PersonalData.playData.lv);
+		Assert.Equal("Cool", PersonalData.characterData.nickNamekey);
+		Assert.Equal(PersonalData.requireExp, PersonalData.playData.exp);
 	}
 }
