@@ -24,6 +24,8 @@ public class Config {
 			}
 #elif UNITY_IOS
 			return "YOUR_DEV_SECURITY_SALT";
+#else
+			return isDevelopment ? "YOUR_DEV_SECURITY_SALT" : "YOUR_PROD_SECURITY_SALT";
 #endif
 		}
 	}

@@ -23,10 +23,10 @@ public class GrowthCharacterAnimation : MonoBehaviour {
 	private TweenAlpha tweenAlpha;
 
 	/// <summary>
-	/// Starts true, so the controller treats the character as moving until the first slide
-	/// finishes.
+	/// Starts false, so a first scene whose tag slides no one shows its text at once; SlideIn and
+	/// SlideOut set it true until the move finishes.
 	/// </summary>
-	private bool _isAnimating = true;
+	private bool _isAnimating = false;
 
 	void Awake () {
 	

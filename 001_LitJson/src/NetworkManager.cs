@@ -184,8 +184,8 @@ public class NetworkManager : SingletonDontDestroyOnLoadMonoBehaviour<NetworkMan
 			Debug.Log ("wwwError");
 			if (error_callback != null) {
 				error_callback ();
-				yield break;
 			}
+			yield break;
 		}
 		Debug.Log ("PostShopPayment 成功");
 		Debug.Log ("RESPONSE: " + responceData);

@@ -628,6 +628,9 @@ public class PersonalData
 			//昨日と日付が等しかったら連続ログイン日数を加算する。
 			playData.extraCount.successiveLoginDayCount += 1;
 			resetFlag = true;
+		} else if (now.Date != playData.extraCount.lastLoginAt.Date) {
+			//一日以上空いたら連続ログイン日数を1日目に戻す。
+			playData.extraCount.successiveLoginDayCount = 1;
 		}
 		//現在のログイン時刻を記録する。
 		playData.extraCount.lastLoginAt = now;

@@ -94,8 +94,11 @@ public class RequestController : MonoBehaviour {
 			}
 		} while (retry);
 		
-		// Cleared on every exit path, success or failure, so the next request is not blocked.
-		aliveApiRequest = false;
+		// Cleared when this request was sent, success or failure, so the next request is not blocked;
+		// a call refused as Exit leaves the live request's flag alone.
+		if (errorType != ErrorType.Exit) {
+			aliveApiRequest = false;
+		}
 
 		finished = true;
 		// Destroying the GameObject also stops any coroutine still running on this component.

@@ -71,11 +71,15 @@ public class ShareModal : MonoBehaviour
         float hRatio = screenShotRect.height/screenShotRect.width;
 
         // Portrait shots narrow the width, e.g. 720x1280 with fixWidth 400 gives 225; a square
-        // shot takes the else branch and leaves the height unchanged.
-        if (hRatio > wRatio)
+        // shot takes the else branch and keeps the frame's height. The other side goes back to
+        // the frame's size, so an earlier shot leaves nothing shrunk.
+        if (hRatio > wRatio) {
             screenShotTex.width = (int)(fixWidth * wRatio);
-        else
+            screenShotTex.height = (int)fixHeight;
+        } else {
             screenShotTex.height = (int)(fixHeight * hRatio);
+            screenShotTex.width = (int)fixWidth;
+        }
 
         Debug.Log("wRatio:" + wRatio);
         Debug.Log("hRatio:" + hRatio);

@@ -51,6 +51,8 @@ public class OpeningTest
 	public void ArrestsGrowTheDetectiveThroughTheGrowthScene()
 	{
 		var player = new Player().StartMainView();
+		// A first scene tagged for neither character slides no one; its lines still show and advance.
+		PersonalData.commonResources.growUpStory[0].storyText[0].tag = "Narration";
 		player.Tap("Exp1000/Background");
 		player.Wait(4);
 		player.Tap("Tutorial");

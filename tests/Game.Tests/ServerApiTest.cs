@@ -1,5 +1,6 @@
 // Job 17: the server API through RequestController and WebConnector, its error paths, and the receipt post.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -21,6 +22,8 @@ public class ServerApiTest
 		RequestController second = Send(Api.GenerateHeader());
 		Assert.True(second.error);
 		Assert.Equal(RequestController.ErrorType.Exit, second.errorType);
+		// The refused call leaves the first one in flight, so a third is refused too.
+		Assert.Equal(RequestController.ErrorType.Exit, Send(Api.GenerateHeader()).errorType);
 		Player.WaitFor(() => first.finished);
 		Assert.False(first.error);
 		Assert.Equal("0", first.apiResult["failed"].ToString());
@@ -44,6 +47,19 @@ public class ServerApiTest
 		Assert.True(request.error);
 		Assert.Equal(RequestController.ErrorType.TimeOut, request.errorType);
 		Assert.Equal("500", request.errorCode);
+
+		// A failed receipt post with no error callback ends there, and its caller goes on.
+		var network = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+		bool answered = false, ended = false;
+		network.StartCoroutine(PostThen(network.PostShopPayment("receipt", res => answered = true), () => ended = true));
+		Player.WaitFor(() => ended);
+		Assert.False(answered);
+	}
+
+	static IEnumerator PostThen(IEnumerator post, Action then)
+	{
+		yield return post;
+		then();
 	}
 
 	[Fact]
