@@ -64,9 +64,9 @@ public abstract class BaseUIController : MonoBehaviour {
 	/// 0 and 30 give 40.
 	/// </summary>
 	protected GameObject CreateParent(string parentLayerName) {
-		GameObject uiController = FindObjectOfType<UIRoot>().gameObject;
+		GameObject uiRoot = FindObjectOfType<UIRoot>().gameObject;
 		var panels = Array.FindAll(
-			uiController.gameObject.GetComponentsInChildren<UIPanel>(),
+			uiRoot.gameObject.GetComponentsInChildren<UIPanel>(),
 			obj => obj.enabled);
 
 		var _depth = 0;
@@ -74,7 +74,7 @@ public abstract class BaseUIController : MonoBehaviour {
 			_depth = Mathf.Max(_depth, _panel.depth);
 		}
 
-		var parentObj = NGUITools.AddChild<UIPanel>(uiController).gameObject;
+		var parentObj = NGUITools.AddChild<UIPanel>(uiRoot).gameObject;
 		parentObj.name = parentLayerName;
 		NGUITools.AdjustDepth(parentObj, _depth + 10);      
 

@@ -64,7 +64,7 @@ public class DebugCommand {
 		        break;
 
 			case "CountUpApplicationStart":
-				CountUpRendareltionStart(value);
+				CountUpApplicationStart(value);
 				break;
 
 			case "SuccesiveLogin":
@@ -132,7 +132,7 @@ public class DebugCommand {
 	}
 
     static void GainDp(string value) {
-        // GainDp, RecoverEventPoint, TestNotification, SuccesiveLogin and CountUpRendareltionStart
+        // GainDp, RecoverEventPoint, TestNotification, SuccesiveLogin and CountUpApplicationStart
         // parse value with int.Parse, so text that is empty or not a number throws.
         GameManager.Instance.DPUpdate(int.Parse(value));
     }
@@ -199,7 +199,7 @@ public class DebugCommand {
 		Utils.ShowSubmitDialog("セーブデータ表示", saveData);
 	}
 
-	static void CountUpRendareltionStart(string value) {
+	static void CountUpApplicationStart(string value) {
 		// int.Parse runs again on every pass; a value of 0 or below adds nothing.
 		for (int i = 0; i < int.Parse(value); i++)
 		{

@@ -47,8 +47,8 @@ public class EvolutionModal : MonoBehaviour
     {
         SingletonMonoBehaviour<AudioManager>.Instance.PlaySE("se_submit");
 
-        string firstEvolutionKey = PersonalData.evolutionList.evolutionNameKey.Last();
-        var resultData = PersonalData.GetCharaDataFromKey(firstEvolutionKey);
+        string lastEvolutionKey = PersonalData.evolutionList.evolutionNameKey.Last();
+        var resultData = PersonalData.GetCharaDataFromKey(lastEvolutionKey);
         PersonalData.LevelUp(resultData.id);
 
         PersonalData.GainDP(resultData.rewardDP);

@@ -30,7 +30,7 @@ public class FoodNumberShopController : BasePowerUpSceneController {
 		ClearList ();
 		foreach (FoodNumberList item in PersonalData.commonResources.foodNumberList) {
 			GameObject g = Instantiate(itemTemplate) as GameObject;
-			GetListItem(g, item);
+			CreateListItem(g, item);
 			g.transform.parent = grid.transform;
 			// Parenting keeps the world scale, so localScale is reset to one afterwards.
 			g.transform.localScale = Vector3.one;
@@ -50,7 +50,7 @@ public class FoodNumberShopController : BasePowerUpSceneController {
 		}
 	}
 
-	private void GetListItem(GameObject g, FoodNumberList f) {
+	private void CreateListItem(GameObject g, FoodNumberList f) {
 		FoodNumberShopListItem script = g.GetComponent<FoodNumberShopListItem>();
 		script.Initialize(f);
 		// Each row calls back into this controller, so a purchase in one row redraws all of them.

@@ -30,7 +30,7 @@ public class FoodShopController : BasePowerUpSceneController {
 		ClearList ();
 		foreach (FoodList item in PersonalData.commonResources.foodList) {
 			GameObject g = Instantiate(itemTemplate) as GameObject;
-			GetListItem(g, item);
+			CreateListItem(g, item);
 			g.transform.parent = grid.transform;
 			// Parenting keeps the world scale, so localScale is reset to one afterwards.
 			g.transform.localScale = Vector3.one;
@@ -50,7 +50,7 @@ public class FoodShopController : BasePowerUpSceneController {
 		}
 	}
 
-	private void GetListItem(GameObject g, FoodList f) {
+	private void CreateListItem(GameObject g, FoodList f) {
 		FoodShopListItem script = g.GetComponent<FoodShopListItem>();
 		script.Initialize(f);
 		// Each row calls back into this controller after a purchase, so all rows are redrawn.

@@ -162,8 +162,8 @@ public class PersonalData
 	public EventList randomEventFromMyList {
 		get {
 			//取得したイベント一覧をランダムに返す
-			var count = UnityEngine.Random.Range (0, playData.myEventList.Count);
-			return GetMyEventDataFromIndex (count);
+			var index = UnityEngine.Random.Range (0, playData.myEventList.Count);
+			return GetMyEventDataFromIndex (index);
 		}
 	}
 
@@ -618,7 +618,7 @@ public class PersonalData
 	/// </summary>
 	public static bool UpdateLoginDayCount ()
 	{
-		var resetFlag = false;
+		var isSuccessiveLogin = false;
 		var now = DateTime.Now;
 
 
@@ -627,14 +627,14 @@ public class PersonalData
 		if (yesterday == int.Parse (playData.extraCount.lastLoginAt.ToString ("yyyyMMdd"))) {
 			//昨日と日付が等しかったら連続ログイン日数を加算する。
 			playData.extraCount.successiveLoginDayCount += 1;
-			resetFlag = true;
+			isSuccessiveLogin = true;
 		} else if (now.Date != playData.extraCount.lastLoginAt.Date) {
 			//一日以上空いたら連続ログイン日数を1日目に戻す。
 			playData.extraCount.successiveLoginDayCount = 1;
 		}
 		//現在のログイン時刻を記録する。
 		playData.extraCount.lastLoginAt = now;
-		return resetFlag;
+		return isSuccessiveLogin;
 	}
 
 

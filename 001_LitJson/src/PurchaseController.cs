@@ -37,17 +37,17 @@ public class PurchaseController : BaseUIScene {
     {
         ClearList();
 
-        foreach (PurchaseList purchaseList in PersonalData.commonResources.dpPurchaseList)
+        foreach (PurchaseList item in PersonalData.commonResources.dpPurchaseList)
         {
-            GameObject gameObject = Instantiate(itemTemplate) as GameObject;
-            GetListItem(gameObject, purchaseList);
-            gameObject.transform.parent = grid.transform;
-            gameObject.transform.localScale = Vector3.one;
+            GameObject g = Instantiate(itemTemplate) as GameObject;
+            CreateListItem(g, item);
+            g.transform.parent = grid.transform;
+            g.transform.localScale = Vector3.one;
             grid.GetComponent<UIGrid>().repositionNow = true;
         }
     }
 
-    private void GetListItem(GameObject g, PurchaseList p)
+    private void CreateListItem(GameObject g, PurchaseList p)
     {
         g.GetComponent<PurchaseListItem>().Initialize(p);
     }
