@@ -223,29 +223,29 @@ public class Api {
 		// Only 0 counts as success. Every code above 7, including the payment codes such as 200
 		// and 201, falls to the default branch, logs "Internal Server Error" and returns false.
 		switch (apiFailed) {
-		case 0:
+		case (int)FailedCode.Success:
 			Debug.Log ("Api Success");
 			res = true;
 			break;
-		case 1:
+		case (int)FailedCode.RequestParamIllegal:
 			Debug.Log ("Api Error: Request Parameter");
 			break;
-		case 2:
+		case (int)FailedCode.JsonDecodeFailure:
 			Debug.Log ("Api Error: JsonDecode Failed");
 			break;
-		case 3:
+		case (int)FailedCode.UndefinedUuId:
 			Debug.Log ("Api Error: uuid Unknown");
 			break;
-		case 4:
+		case (int)FailedCode.UnregisteredUserId:
 			Debug.Log ("Api Error: uuid Unregister");
 			break;
-		case 5:
+		case (int)FailedCode.AppVersionUp:
 			Debug.Log ("Api Error: Appli VersionUp");
 			break;
-		case 6:
+		case (int)FailedCode.MasterVersionUp:
 			Debug.Log ("Api Error: Master VersionUp");
 			break;
-		case 7:
+		case (int)FailedCode.ServerMaintenacne:
 			Debug.Log ("Api Error: Server Maintenance");
 			break;
 		default:

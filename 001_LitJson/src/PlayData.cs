@@ -19,7 +19,7 @@ public class PlayData
 	private float _deadBonus = 1.0f;
 	public double _waitForFeverMode;
 	public double _eventTimer;
-	public int _eventPoint = 3;
+	public int _eventPoint = PersonalData.EventPointMaxValue;
 	public long _lastSaveTime;
 	private int _foodLv = 1;
 	private int _foodNumberLv = 1;
@@ -196,9 +196,9 @@ public class PlayData
 			int v = (value >= 0) ? value : 0; 
 			_eventPoint = v;
 
-			// Capped at 3, the starting value, so 5 is stored as 3 and -2 as 0.
-			if (_eventPoint > 3) {
-				_eventPoint = 3;
+			// Capped at EventPointMaxValue, the starting value, so 5 is stored as 3 and -2 as 0.
+			if (_eventPoint > PersonalData.EventPointMaxValue) {
+				_eventPoint = PersonalData.EventPointMaxValue;
 			}
 		}
 	}

@@ -41,7 +41,7 @@ public class ShakingHandler : MonoBehaviour {
             timer += Time.deltaTime;
         }
 
-        if (timer > 30) {
+        if (timer > DeadByDeviceSwingManager.SWING_DEVICE_SECONDS) {
             timer = 0;
             BaseGameOverSuddenManager<DeadByDeviceSwingManager>.Instance.TryDead();
         }

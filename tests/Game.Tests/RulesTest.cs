@@ -19,7 +19,7 @@ public class RulesTest
 		data.lv = 99;
 		Assert.Equal(PersonalData.maxLv, data.lv);
 		data.eventPoint = 5;
-		Assert.Equal(3, data.eventPoint);
+		Assert.Equal(PersonalData.EventPointMaxValue, data.eventPoint);
 		data.eventPoint = -2;
 		Assert.Equal(0, data.eventPoint);
 		data.deadBonus = 0.5f;
