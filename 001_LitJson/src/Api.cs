@@ -70,9 +70,7 @@ public class Api {
 		/// </summary>
 		/// <returns>The parameters.</returns>
 		public Dictionary<string, object> SendParams () {
-			Dictionary<string, object> res = PostData ();
-
-			return res;
+			return PostData ();
 		}
 	}
 
@@ -191,8 +189,7 @@ public class Api {
 	public static string SearchFailedLabel (FailedCode failedCode) {
 		// Success (0) has no entry in errorLabel, so it maps to "etc", as does any code missing
 		// from the table.
-		string res = errorLabel.ContainsKey (failedCode) ? errorLabel [failedCode] : "etc";
-		return res;
+		return errorLabel.ContainsKey (failedCode) ? errorLabel [failedCode] : "etc";
 	}
 
 	/// <summary>

@@ -55,8 +55,7 @@ public abstract class BaseUIController : MonoBehaviour {
 		if (parentObj == null) {
 			parentObj = CreateParent(layerName);
 		}
-		GameObject ret = AddUIObject(parentObj, prefab, instance.objName);
-		return ret;
+		return AddUIObject(parentObj, prefab, instance.objName);
 	}
 
 	/// <summary>
@@ -84,7 +83,7 @@ public abstract class BaseUIController : MonoBehaviour {
 	protected GameObject AddUIObject(GameObject parentObj, GameObject target, string objName) {
 		Debug.Log(parentObj.name);
 
-		var instance = (GameObject)NGUITools.AddChild(parentObj, target);
+		var instance = NGUITools.AddChild(parentObj, target);
 		instance.gameObject.name = objName;
 		UIObjcts.Add(instance.gameObject);
 

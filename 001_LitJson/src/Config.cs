@@ -6,7 +6,7 @@ public class Config {
 
 	public static bool isDevelopment{
 		get{
-			return Debug.isDebugBuild ? true : false;
+			return Debug.isDebugBuild;
 		}
 	}
 	public static string PROTCOL{

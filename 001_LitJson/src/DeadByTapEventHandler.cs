@@ -7,8 +7,7 @@ public class DeadByTapEventHandler : MonoBehaviour {
 	void Awake() {
 		// Without a "Container" child, trigger stays null and TapEventInitialize does nothing.
 		if( transform.Find("Container") != null ){
-        var trigger_obj = transform.Find("Container").gameObject;
-        trigger         = trigger_obj.GetComponent<UIEventTrigger> ();
+        trigger = transform.Find("Container").GetComponent<UIEventTrigger> ();
         }
 	}
 

@@ -52,7 +52,7 @@ public class DeadlyList : IOwnableItem {
 	/// </summary>
 	public bool IsOwned(){
 		return PersonalData.playData.myDeadlyList.Exists(x => 
-			x.deadlyNameKey == this.deadlyNameKey && x.cleared == true
+			x.deadlyNameKey == this.deadlyNameKey && x.cleared
 		);
 	}
 	

@@ -27,7 +27,7 @@ public class DebugCommand {
 				AllAlbum(value);
 				break;
 	        case "RecoverEventPoint":
-		        RecoverEventPoint(value);;
+		        RecoverEventPoint(value);
 		        break;
 			case "UseAllEventPoint":
 				UseAllEventPoint(value);

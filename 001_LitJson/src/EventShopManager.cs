@@ -36,7 +36,7 @@ public class EventShopManager : BaseShopController {
 		// One row is created per event entry, in list order. An empty list leaves the grid empty.
 		foreach(EventList e in PersonalData.commonResources.eventList)
 		{
-			UnityEngine.GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/EventShopItem") as GameObject);
+			GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/EventShopItem") as GameObject);
 			CreateListItem( g, e );
 		}
 		// Layout and the scroll reset run once, after every row exists.
@@ -59,7 +59,7 @@ public class EventShopManager : BaseShopController {
 		// As the top's Back: fades to black, destroys the shop while the screen is hidden, then fades back in.
 		Fader.Instance.Fade ( false, Color.black, fadeTime, 0f, () => {
 			NGUITools.Destroy ( gameObject );
-			Fader.Instance.Fade ( true, Color.black, fadeTime, 0f, () => { return; } );
+			Fader.Instance.Fade ( true, Color.black, fadeTime, 0f, () => { } );
 		});
 	}
 	

@@ -36,7 +36,7 @@ public class EvidenceShopManager : BaseShopController {
 	{
 		foreach(EvidenceList e in PersonalData.commonResources.evidenceList)
 		{
-			UnityEngine.GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/EvidenceShopItem") as GameObject);
+			GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/EvidenceShopItem") as GameObject);
 			CreateListItem( g, e );
 		}
 		// This runs once after all items are added, so layout and scroll position reflect the full

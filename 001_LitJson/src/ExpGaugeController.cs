@@ -70,7 +70,6 @@ public class ExpGaugeController : MonoBehaviour {
 	{
 		
 		float delta = Time.deltaTime;
-		float realTime = Time.time;
 
 
 		timer += delta;

@@ -134,9 +134,9 @@ public class Fader : SingletonDontDestroyOnLoadMonoBehaviour<Fader>
 
 	public void OnGUI()
 	{
-		GUI.color = new UnityEngine.Color(m_CurrentScreenOverlayColor.r, m_CurrentScreenOverlayColor.g, m_CurrentScreenOverlayColor.b, fadeAlpha);
+		GUI.color = new Color(m_CurrentScreenOverlayColor.r, m_CurrentScreenOverlayColor.g, m_CurrentScreenOverlayColor.b, fadeAlpha);
 		// The texture is drawn every frame, even at alpha 0, and covers the whole screen.
-		GUI.DrawTexture(new Rect(0f, 0f, UnityEngine.Screen.width, UnityEngine.Screen.height), m_FadeTexture);
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), m_FadeTexture);
 	}
 
 	/// <summary> フェード用のスクリーンの色を変更します </summary>

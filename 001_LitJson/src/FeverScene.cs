@@ -19,7 +19,7 @@ public class FeverScene : MonoBehaviour
 	{
 		get {
 			
-			if (_feverAnimationController == null) _feverAnimationController = (Animator)gameObject.GetComponent<Animator> ();
+			if (_feverAnimationController == null) _feverAnimationController = gameObject.GetComponent<Animator> ();
 			return _feverAnimationController;
 		}
 	}

@@ -31,7 +31,7 @@ public class FoodNumberShopManager : BaseShopController {
 	{
 		foreach(FoodNumberList f in PersonalData.commonResources.foodNumberList)
 		{
-			UnityEngine.GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/FoodNumberItem") as GameObject);
+			GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/FoodNumberItem") as GameObject);
 			CreateListItem( g, f );
 		}
 		grid.Reposition();

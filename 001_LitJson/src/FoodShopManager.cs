@@ -31,7 +31,7 @@ public class FoodShopManager : BaseShopController {
 	{
 		foreach(FoodList f in PersonalData.commonResources.foodList)
 		{
-			UnityEngine.GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/FoodShopItem") as GameObject);
+			GameObject g = NGUITools.AddChild(grid.gameObject, Resources.Load("Prefabs/Menue/Template/FoodShopItem") as GameObject);
 			CreateListItem( g, f );
 		}
 		grid.Reposition();

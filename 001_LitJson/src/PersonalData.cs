@@ -67,10 +67,7 @@ public class PersonalData
 	/// </summary>
 	public static int deadClearCount {
 		get {
-			return playData.myDeadlyList.Count (x => {
-				bool clear = true;
-				return x.cleared == clear;
-			});
+			return playData.myDeadlyList.Count (x => x.cleared);
 		}
 	}
 
@@ -173,10 +170,9 @@ public class PersonalData
 	/// <value>The character data.</value>
 	public static CharacterList characterData {
 		get {
-			var item = commonResources.characterList.Find (find => {
+			return commonResources.characterList.Find (find => {
 				return find.id == playData.characterID;
 			});
-			return item;
 		}
 		
 	}
@@ -187,10 +183,9 @@ public class PersonalData
 	/// <value>The grow up story.</value>
 	public static DramaStory growUpStory {
 		get {
-			var item = commonResources.growUpStory.Find (find => {
+			return commonResources.growUpStory.Find (find => {
 				return find.nickNameKey == characterData.nickNamekey;
 			});
-			return item;
 		}
 	}
 	
@@ -200,10 +195,9 @@ public class PersonalData
 	/// <value>The evolution story.</value>
 	public static DramaStory evolutionStory {
 		get {
-			var item = commonResources.evolutionStory.Find (find => {
+			return commonResources.evolutionStory.Find (find => {
 				return find.nickNameKey == characterData.nickNamekey;
 			});
-			return item;
 		}
 	}
 
@@ -235,8 +229,7 @@ public class PersonalData
 	
 	public static int maxLv {
 		get {
-			var list = commonResources.characterList.Select (x => x.lv).Distinct ().Count ();
-			return list;
+			return commonResources.characterList.Select (x => x.lv).Distinct ().Count ();
 		}
 	}
 
@@ -246,10 +239,9 @@ public class PersonalData
 	/// <value>The evolution list.</value>
 	public static EvolutionList evolutionList {
 		get {
-			var item = commonResources.evolutionList.Find (find => {
+			return commonResources.evolutionList.Find (find => {
 				return find.nickNameKey == characterData.nickNamekey;
 			});
-			return item;
 		}
 	}
 
@@ -281,10 +273,9 @@ public class PersonalData
 	/// <param name="id">Identifier.</param>
 	public static CharacterList GetCharaDataFromId (int id)
 	{
-		var item = commonResources.characterList.Find (find => {
+		return commonResources.characterList.Find (find => {
 			return find.id == id;
 		});
-		return item;
 	}
 	
 	
@@ -295,10 +286,9 @@ public class PersonalData
 	/// <param name="nickNameKey">Nick name key.</param>
 	public static CharacterList GetCharaDataFromKey (string nickNameKey)
 	{
-		var item = commonResources.characterList.Find (find => {
+		return commonResources.characterList.Find (find => {
 			return find.nickNamekey == nickNameKey;
 		});
-		return item;
 	}
 
 	/// <summary>
@@ -308,10 +298,9 @@ public class PersonalData
 	/// <param name="i">The index.</param>
 	public static EventList GetMyEventDataFromIndex (int i)
 	{
-		var item = commonResources.eventList.Find (find => {
+		return commonResources.eventList.Find (find => {
 			return find.eventKey == playData.myEventList [i];
 		});
-		return item;
 	}
 
 
@@ -355,10 +344,9 @@ public class PersonalData
 	/// <param name="deadlyNameKey">Deadly name key.</param>
 	public static DeadlyList GetDeadlyListFromKey (string deadlyNameKey)
 	{
-		var item = commonResources.deadlyList.Find (find => {
+		return commonResources.deadlyList.Find (find => {
 			return find.deadlyNameKey == deadlyNameKey;
 		});
-		return item;
 	}
 
 
@@ -390,8 +378,7 @@ public class PersonalData
 
 		Debug.LogError (string.Format ("生存率は:{0} | ランダム値は:{1}", deadly.survivalRate, rand));
 
-		var result = deadly.survivalRate >= rand ? true : false;
-		return result;
+		return deadly.survivalRate >= rand;
 	
 	}
 	
@@ -587,14 +574,12 @@ public class PersonalData
 	
 	public static bool ClearTutorial (TutorialMaster t)
 	{
-		var status = playData.tutorialStatus.ClearTutorial (t);
-		return status;
+		return playData.tutorialStatus.ClearTutorial (t);
 	}
 
 	public static bool IsClearedTutorial (TutorialMaster t)
 	{
-		var status = playData.tutorialStatus.IsClear (t);
-		return status;
+		return playData.tutorialStatus.IsClear (t);
 	}
 
 	#endregion

@@ -60,8 +60,7 @@ public class PowerUpMenueController : BaseShopController {
 		// The destroy triggers OnDestroy, which closes the menu state.
 		Fader.Instance.Fade ( false, Color.black, fadeTime, 0f, () => {
 			NGUITools.Destroy ( gameObject );
-			Fader.Instance.Fade ( true, Color.black, fadeTime, 0f, () => { return; } );
-			return;
+			Fader.Instance.Fade ( true, Color.black, fadeTime, 0f, () => { } );
 		});
 	}
 	

@@ -84,12 +84,8 @@ public class ReplayScene : MonoBehaviour {
 
     // 非表示になっているラベルを表示する
     private UILabel SwitchLabel() {
-        UILabel o = null;
-
         // enableがfalseのやつを表示する
-        o = labels.FirstOrDefault(x => !x.enabled);
-        
-        return o;
+        return labels.FirstOrDefault(x => !x.enabled);
     }
 
     private void NextSceneTransition () {

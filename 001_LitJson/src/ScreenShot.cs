@@ -20,7 +20,7 @@ public class ScreenShot : SingletonMonoBehaviour<ScreenShot> {
 
     public void TakeScreenShot(ScreenShotState.ScreenShotType type) {
         // 2度スクリーンショットが取れないように
-        if (isCapture == true) return;
+        if (isCapture) return;
 
         // SE
         isCapture = true;        
