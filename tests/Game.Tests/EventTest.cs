@@ -1,4 +1,4 @@
-// Jobs 6, 7, 9, 20 (event, event points, game over and continue, tutorials); rules: oneShot callback lists, one death at a time.
+// The event, event points, game over and continue, tutorials; rules: oneShot callback lists, one death at a time.
 using System.Linq;
 using UnityEngine;
 using Xunit;

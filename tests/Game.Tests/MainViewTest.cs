@@ -1,4 +1,4 @@
-// Jobs 10, 11, 13, 14, 15, 16 and 19 (the main view), and the rules of the sudden deaths (thresholds, launch queue) and the interstitial.
+// The main view (sudden deaths, fever, notifications, screenshot and share, ads, analytics, its pieces), and the rules of the sudden deaths (thresholds, launch queue) and the interstitial.
 using System;
 using System.IO;
 using System.Linq;

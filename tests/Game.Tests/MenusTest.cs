@@ -1,5 +1,6 @@
-// Jobs 3, 4, 5, 12 and 18: the power-up shops, the power-up menus, buying DP, the config menu, the debug menu (hidden in a release build).
+// The power-up shops, the power-up menus, buying DP, the config menu, the debug menu (hidden in a release build).
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -236,7 +237,7 @@ public class MenusTest
 		int starts = data.extraCount.applicationStartCount;
 		long arrests = 0, exp = 0;
 		int dp = 0;
-		var expected = new System.Collections.Generic.Dictionary<string, Func<bool>> {
+		var expected = new Dictionary<string, Func<bool>> {
 			{ "DataSave", () => File.Exists(SaveLoad.FilePath) },
 			{ "ResourcesUnloadUnusedAssets", () => true },
 			{ "DebugGoogleAnarytics", () => GoogleAnalyticsForApps.Tracked.Last().action == "debug_product" },

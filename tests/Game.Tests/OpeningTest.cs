@@ -1,4 +1,4 @@
-// Jobs 1, 2 and 8: the opening and start, saving and loading across a restart, growth and evolution.
+// The opening and start, saving and loading across a restart, growth and evolution.
 using System.Linq;
 using RenreVik;
 using UnityEngine;

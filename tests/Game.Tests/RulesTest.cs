@@ -1,4 +1,4 @@
-// The rules the jobs rest on: play data bounds, tutorials, death rates, shop conditions, purchase status, API codes and the save file.
+// The game's rules: play data bounds, tutorials, death rates, shop conditions, purchase status, API codes and the save file.
 using System.IO;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 17: the server API through RequestController and WebConnector, its error paths, and the receipt post.
+// The server API through RequestController and WebConnector, its error paths, and the receipt post.
 using System;
 using System.Collections;
 using System.Collections.Generic;
