@@ -108,6 +108,8 @@ public class RequestController : MonoBehaviour {
     IEnumerator Request(Dictionary<string,string> headers=null){
 		
 		var connector = WebConnector.CreateInstance();
+		// A child, so it lives through a level load as this object does.
+		connector.transform.parent = transform;
         SetRequestParameter();
 		Debug.Log ("request post. " + sendUrl + " " + sendParams);
         connector.POST(sendUrl, sendParams , headers);
